@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Assets.Code.Analytics
+{
+    /// <summary>
+    /// Derives from MonoBehaviour rather than Analytics, so these methods are not overrides of the
+    /// base hooks.
+    /// </summary>
+    public class AppsFlyerAnalytics : MonoBehaviour
+    {
+        AdvertisingIdTracking advertisingIdTracking;
+        private AppsFlyerTrackerCallbacks listener;
+
+        void Awake()
+        {
+        }
+
+        void StartSession()
+        {
+        }
+
+        public void Login(string playerId, bool registration)
+        {
+        }
+
+        /// <summary>
+        /// price is sent as both af_price and af_revenue, so 1.99 with quantity 3 reports revenue
+        /// 1.99; decimal.ToString uses the current culture.
+        /// </summary>
+        public void LogPurchase(string transactionId, string name, string SKU, string category, decimal price, long quantity, string currencyCode)
+        {
+            Dictionary<string, string> myRichEvent = new Dictionary<string, string>();
+            myRichEvent.Add("af_content_id", name);
+            myRichEvent.Add("af_content_type", category);
+            myRichEvent.Add("af_quantity", quantity.ToString());
+            myRichEvent.Add("af_price", price.ToString());
+            myRichEvent.Add("af_revenue", price.ToString());
+            myRichEvent.Add("af_currency", currencyCode);
+            myRichEvent.Add("af_receipt_id", transactionId);
+            AppsFlyer.trackRichEvent("af_purchase", myRichEvent);
+        }
+
+        /// <summary>
+        /// Unlike LogPurchase, this takes no transactionId and sends no revenue or receipt id.
+        /// </summary>
+        public void LogInitPurchase(string name, string SKU, string category, decimal price, long quantity, string currencyCode)
+        {
+            Dictionary<string, string> myRichEvent = new Dictionary<string, string>();
+            myRichEvent.Add("af_content_id", name);
+            myRichEvent.Add("af_content_type", category);
+            myRichEvent.Add("af_quantity", quantity.ToString());
+            myRichEvent.Add("af_price", price.ToString());
+            myRichEvent.Add("af_currency", currencyCode);
+            AppsFlyer.trackRichEvent("af_initiated_checkout", myRichEvent);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Facebook.Unity;
+
+namespace Facebook.Unity.Example
+{
+    internal class Pay : MenuBase
+    {
+        private string payProduct = string.Empty;
+
+        protected override void GetGui()
+        {
+            this.LabelAndTextField("Product: ", ref this.payProduct);
+
+            if (this.Button("Call Pay"))
+            {
+                this.CallFBPay();
+            }
+
+            GUILayout.Space(10);
+        }
+
+        private void CallFBPay()
+        {
+            // Sends the typed product with a fixed "purchaseitem" action and quantity 1; every
+            // other optional argument is left null.
+            FB.Canvas.Pay(
+                this.payProduct,
+                "purchaseitem",
+                1,
+                null,
+                null,
+                null,
+                null,
+                null,
+                this.HandleResult);
+        }
+    }
+}
