@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Com.Dorvoro.Roommultiplayer.Messages;
 using UnityEngine.UI;
 

@@ -103,7 +103,7 @@ public class GameLoop : MonoBehaviour
 
             // Out of the menu and outside the tutorial, windows are popped back to the main
             // screen, because the match was left above.
-            if(Singleton<Minigame>.Get.currentPhase != Minigame.Phase.MENU && Singleton<TutorialManager>.Get.IsTutorial == false)
+            if(Singleton<Minigame>.Get.currentPhase != Minigame.EPhase.MENU && Singleton<TutorialManager>.Get.IsTutorial == false)
             {
                 Singleton<WindowManager>.Get.PopUntil<MainScreenWindow>();
             }

@@ -1,6 +1,5 @@
 using System.Linq;
 using Com.Dorvoro.Mango.Pvp.Messages;
-using Packets;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -7,6 +7,7 @@ using Google.Protobuf;
 using System;
 using AssetBundles;
 using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// Tracks room membership and orders join and leave requests: at most one request waits on the

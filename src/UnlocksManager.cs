@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvoro.Mango.Pvp.Core;
 using Com.Dorvoro.Mango.Pvp.Messages;
 
 public class UnlocksManager : Singleton<UnlocksManager> {

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Colours shared by several screens.
+/// </summary>
+[Serializable]
+public class ColorController
+{
+    public Color insufficentCurrencyColor = Color.red;
+}

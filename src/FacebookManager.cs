@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Facebook.Unity;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Com.Dorvoro.Roommultiplayer.Messages;
+
+/// <summary>
+/// Facebook session: login, the player's id and friends.
+/// </summary>
+public class FacebookManager
+{
+    private static FacebookManager instance;
+
+    public static FacebookManager Get
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new FacebookManager();
+            }
+            return instance;
+        }
+    }
+
+    public void Init()
+    {
+        if (!FB.IsInitialized)
+        {
+            FB.Init();
+        }
+    }
+
+    public bool IsLoggedIn
+    {
+        get { return FB.IsLoggedIn; }
+    }
+
+    /// <summary>
+    /// Empty when nobody is logged in.
+    /// </summary>
+    public string UserId
+    {
+        get { return IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.UserId : string.Empty; }
+    }
+
+    public void LogOut()
+    {
+        FB.LogOut();
+    }
+
+    /// <summary>
+    /// Logs in, tells the server the Facebook id and calls onConnected once it confirms; a cancelled
+    /// login calls nothing.
+    /// </summary>
+    public void ConnectWithFacebook(Action onConnected)
+    {
+        FB.LogInWithReadPermissions(new[] { "public_profile", "user_friends" }, result =>
+        {
+            if (!IsLoggedIn)
+            {
+                return;
+            }
+            ConnectWithFacebookRequest request = new ConnectWithFacebookRequest { FacebookUserId = UserId };
+            Singleton<ConnectionHandler>.Get.SendRequest<ConnectWithFacebookResponse>(request, response => onConnected());
+        });
+    }
+
+    /// <summary>
+    /// Ids of the friends who play, from the Graph API; nothing is delivered on an error.
+    /// </summary>
+    public void GetFriends(Action<IEnumerable<string>> onFriends)
+    {
+        FB.API("/me/friends", HttpMethod.GET, result =>
+        {
+            if (string.IsNullOrEmpty(result.Error))
+            {
+                onFriends(JObject.Parse(result.RawResult)["data"].Select(friend => (string)friend["id"]).ToList());
+            }
+        });
+    }
+
+    /// <summary>
+    /// Pictures need a Facebook session and an image download, which the Facebook stand-in and the
+    /// engine stand-in do not offer, so onAvatar is never called and the caller keeps its default.
+    /// </summary>
+    public void GetAvatar(string facebookId, Action<string, Sprite> onAvatar)
+    {
+    }
+}

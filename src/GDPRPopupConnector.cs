@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GDPRPopupConnector : MonoBehaviour
+{
+    public Button acceptButton;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A view that MainScreenWindow shows one at a time.
+/// </summary>
+public interface IMainScreenElement
+{
+    bool IsVisible { set; }
+}

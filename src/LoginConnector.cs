@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Connector of the login window; the window needs no scene references.
+/// </summary>
+public class LoginConnector : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The opponent's state codes as the server sends them in OpponentInfoResponse.State.
+/// </summary>
+public enum Phase
+{
+    IDLE = 0,
+    FISHING = 1,
+    FIGHT = 2,
+    CATCH = 3
+}

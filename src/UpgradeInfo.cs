@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Upgrade state of one side of the gear comparison.
+/// </summary>
+public class UpgradeInfo : MonoBehaviour {
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Main-screen views that MainScreenWindow.OnChangeScreenButton switches between.
+/// </summary>
+public enum ViewType
+{
+    Gear,
+    Home,
+    Room,
+    Ranking,
+    Shop,
+    None
+}

@@ -1,0 +1,173 @@
+// Stand-in for the game server: keeps one player's state in memory, serves the model on POST /model
+// and answers the client's requests over a WebSocket on 127.0.0.1, framed through MessageCodeMap.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using BottleClient;
+using Com.Dorvoro.Mango.Pvp.Messages;
+using Com.Dorvoro.Roommultiplayer.Messages;
+using Google.Protobuf;
+
+public partial class GameServer : IDisposable
+{
+    public static void Main(string[] args)
+    {
+        int port = args.Length > 0 ? int.Parse(args[0]) : 8701;
+        using (var server = new GameServer(port))
+        {
+            Console.WriteLine("Game server stand-in listening on 127.0.0.1:" + port);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+
+    public readonly int port;
+    public readonly PlayerMessage player = new PlayerMessage { Id = 1001, Name = "Angler", Gold = 500, HardCurrency = 20, AuthId = "auth-1001", ChangeNameLeft = 1 };
+    public readonly List<IMessage> received = new List<IMessage>();
+    public bool registered;
+    public bool updateNeeded;
+
+    private readonly HttpListener listener = new HttpListener();
+    private readonly Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>> handlers = new Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>>();
+    private readonly ConcurrentDictionary<WebSocket, SemaphoreSlim> sockets = new ConcurrentDictionary<WebSocket, SemaphoreSlim>();
+    private readonly string model = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "model.json"));
+
+    public GameServer(int port)
+    {
+        this.port = port;
+        MessageCodeMap.Init(PvpMessagesReflection.Descriptor);
+        RegisterHandlers();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        listener.Start();
+        Task.Run(AcceptLoop);
+    }
+
+    private void On<T>(Func<T, IEnumerable<IMessage>> handler) where T : IMessage
+    {
+        handlers[typeof(T)] = m => handler((T)m);
+    }
+
+    private static IEnumerable<IMessage> Reply(params IMessage[] messages)
+    {
+        return messages;
+    }
+
+    private void RegisterHandlers()
+    {
+        On<LoginRequest>(r =>
+        {
+            registered = r.Id != player.AuthId;
+            if (r.Name.Length > 0) player.Name = r.Name;
+            return Reply(new LoginResponse { Player = player.Clone(), ModelUrl = "/model", Registration = registered });
+        });
+        On<InitRequest>(r => Reply(CreateInitResponse()));
+        On<PlayerRequest>(r => Reply(player.Clone()));
+        On<Disconnect>(r => Reply(new DisconnectResponse()));
+        On<ServerTimeRequest>(r => Reply(new ServerTimeResponse { ServerTicks = DateTime.UtcNow.Ticks }));
+        RegisterGameHandlers();
+    }
+
+    partial void RegisterGameHandlers();
+
+    private InitResponse CreateInitResponse()
+    {
+        var gear = new GearResponse { CurrentPreset = 0 };
+        gear.Pieces.Add(new GearPiece { ModelId = 1, Level = 1, Quantity = 1 });
+        gear.Pieces.Add(new GearPiece { ModelId = 2, Level = 1, Quantity = 1 });
+        gear.Pieces.Add(new GearPiece { ModelId = 3, Level = 1, Quantity = 1 });
+        gear.Presets.Add(new GearPreset { Index = 0, Rod = 1, Reel = 2, Gear3 = 3 });
+        var powerplays = new PowerplayUpdate();
+        foreach (int id in new[] { 1, 4, 5, 7, 10, 11 })
+            powerplays.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = id, Charges = 2 });
+        var unlocks = new UnlocksUpdate { CurrentFisheryId = 1, TutorialFinished = true };
+        unlocks.RoomTrophies.Add(new UnlocksUpdate.Types.RoomTrophies { RoomId = 1, Trophies = 30 });
+        return new InitResponse
+        {
+            UpdateNeeded = updateNeeded,
+            Chests = new ChestsResponse(),
+            Gear = gear,
+            Shop = new ShopResponse(),
+            Unlocks = unlocks,
+            League = new LeagueUpdate { LeagueId = 1, SecondsToSeasonEnd = 3600 },
+            PowerplayUpdate = powerplays,
+            MatchRejoin = new MatchRejoin()
+        };
+    }
+
+    /// <summary>Sends a message to every connected client, as a server push.</summary>
+    public void Push(IMessage message)
+    {
+        foreach (var socket in sockets.Keys) Send(socket, message).Wait();
+    }
+
+    private async Task AcceptLoop()
+    {
+        while (listener.IsListening)
+        {
+            HttpListenerContext context;
+            try { context = await listener.GetContextAsync(); }
+            catch (Exception) { return; }
+            _ = Task.Run(() => Serve(context));
+        }
+    }
+
+    private async Task Serve(HttpListenerContext context)
+    {
+        if (!context.Request.IsWebSocketRequest)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(model);
+            context.Response.ContentType = "application/json";
+            context.Response.StatusCode = context.Request.Url.AbsolutePath == "/model" ? 200 : 404;
+            await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
+            context.Response.Close();
+            return;
+        }
+        WebSocket socket = (await context.AcceptWebSocketAsync(null)).WebSocket;
+        sockets[socket] = new SemaphoreSlim(1);
+        var buffer = new byte[1 << 16];
+        try
+        {
+            while (socket.State == WebSocketState.Open)
+            {
+                var frame = new MemoryStream();
+                WebSocketReceiveResult result;
+                do
+                {
+                    result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                    frame.Write(buffer, 0, result.Count);
+                } while (!result.EndOfMessage && result.MessageType != WebSocketMessageType.Close);
+                if (result.MessageType == WebSocketMessageType.Close) break;
+                IMessage request = MessageCodeMap.Unframe(frame.ToArray());
+                IEnumerable<IMessage> replies;
+                lock (handlers)
+                {
+                    received.Add(request);
+                    replies = handlers.TryGetValue(request.GetType(), out var handler) ? new List<IMessage>(handler(request)) : new List<IMessage>();
+                }
+                foreach (IMessage reply in replies) await Send(socket, reply);
+            }
+        }
+        catch (Exception) { }
+        sockets.TryRemove(socket, out _);
+    }
+
+    private async Task Send(WebSocket socket, IMessage message)
+    {
+        if (!sockets.TryGetValue(socket, out var gate)) return;
+        await gate.WaitAsync();
+        try { await socket.SendAsync(new ArraySegment<byte>(MessageCodeMap.Frame(message)), WebSocketMessageType.Binary, true, CancellationToken.None); }
+        catch (Exception) { }
+        finally { gate.Release(); }
+    }
+
+    public void Dispose()
+    {
+        listener.Stop();
+        foreach (var socket in sockets.Keys) socket.Abort();
+    }
+}

@@ -1,0 +1,54 @@
+// Stands in for the Facebook Unity SDK's result interfaces and the one error result the stand-in gives.
+namespace Facebook.Unity
+{
+    public interface IResult
+    {
+        string Error { get; }
+
+        bool Cancelled { get; }
+
+        string RawResult { get; }
+    }
+
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IGraphResult : IResult
+    {
+    }
+
+    public interface IAccessTokenRefreshResult : IResult
+    {
+    }
+
+    public interface IAppLinkResult : IResult
+    {
+    }
+
+    public interface IPayResult : IResult
+    {
+    }
+
+    internal sealed class ResultStandIn : ILoginResult, IGraphResult, IAccessTokenRefreshResult, IAppLinkResult, IPayResult
+    {
+        internal ResultStandIn(bool cancelled)
+        {
+            Cancelled = cancelled;
+            Error = cancelled ? null : "Not logged in: Facebook is not available";
+            RawResult = cancelled ? "{\"cancelled\":true}" : "{\"error\":\"" + Error + "\"}";
+        }
+
+        public string Error { get; private set; }
+
+        public bool Cancelled { get; private set; }
+
+        public string RawResult { get; private set; }
+
+        public AccessToken AccessToken
+        {
+            get { return null; }
+        }
+    }
+}
