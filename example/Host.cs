@@ -1,7 +1,7 @@
 // The host's part of the Unity player: builds the first scene's objects and runs the frame loop in real
 // time until Ctrl-C or the number of seconds given as the first argument.
 using System;
-using System.Diagnostics;
+using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Globalization;
 using System.Threading;
 using Assets.Code.Analytics;
@@ -26,6 +26,8 @@ public static class Host
             last = now;
             Thread.Sleep(15);
         }
+        AWindow current = Singleton<WindowManager>.Get.Current();
+        Debug.Log("Current window: " + (current == null ? "none" : current.GetType().Name));
         Frames.Quit();
     }
 

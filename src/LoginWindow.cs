@@ -170,7 +170,12 @@ public class LoginWindow : AWindow<LoginConnector>
 
     public override void Update()
     {
-		
+        // Without a match to rejoin, the init response leaves readyToInit set: the main screen opens.
+        if (Singleton<RoomState>.Get.readyToInit)
+        {
+            Singleton<RoomState>.Get.readyToInit = false;
+            Singleton<WindowManager>.Get.Push<MainScreenWindow>();
+        }
     }
 
     public override void OnFreeze()
