@@ -31,6 +31,8 @@ public partial class GameServer : IDisposable
     public readonly List<IMessage> received = new List<IMessage>();
     public bool registered;
     public bool updateNeeded;
+    /// <summary>The match the next init response hands back for a rejoin; none when null.</summary>
+    public MatchRejoin rejoin;
 
     private readonly HttpListener listener = new HttpListener();
     private readonly Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>> handlers = new Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>>();
@@ -69,10 +71,23 @@ public partial class GameServer : IDisposable
         On<PlayerRequest>(r => Reply(player.Clone()));
         On<Disconnect>(r => Reply(new DisconnectResponse()));
         On<ServerTimeRequest>(r => Reply(new ServerTimeResponse { ServerTicks = DateTime.UtcNow.Ticks }));
-        RegisterGameHandlers();
+        RegisterMainScreenHandlers();
+        RegisterRoomHandlers();
+        RegisterPowerplayHandlers();
+        RegisterGearHandlers();
+        RegisterShopHandlers();
+        RegisterRankingHandlers();
+        RegisterMiscHandlers();
     }
 
-    partial void RegisterGameHandlers();
+    // Each area's requests are answered in a file of its own.
+    partial void RegisterMainScreenHandlers();
+    partial void RegisterRoomHandlers();
+    partial void RegisterPowerplayHandlers();
+    partial void RegisterGearHandlers();
+    partial void RegisterShopHandlers();
+    partial void RegisterRankingHandlers();
+    partial void RegisterMiscHandlers();
 
     private InitResponse CreateInitResponse()
     {
@@ -95,7 +110,7 @@ public partial class GameServer : IDisposable
             Unlocks = unlocks,
             League = new LeagueUpdate { LeagueId = 1, SecondsToSeasonEnd = 3600 },
             PowerplayUpdate = powerplays,
-            MatchRejoin = new MatchRejoin()
+            MatchRejoin = rejoin ?? new MatchRejoin()
         };
     }
 
