@@ -13,12 +13,18 @@ public class BarrelScroll : MonoBehaviour
 
     private List<GameObject> rows = new List<GameObject>();
 
+    private float RowHeight
+    {
+        get { return rowPrefab.GetComponent<RectTransform>().sizeDelta.y; }
+    }
+
     /// <summary>
-    /// Rebuilds the list with rows for positions start..count-1.
+    /// Rebuilds the list with rows for positions start..count-1; the content grows a row height each.
     /// </summary>
     public void Init(int count, int start)
     {
         Uninitialize();
+        scroll.content.sizeDelta = new Vector2(scroll.content.sizeDelta.x, (count - start) * RowHeight);
         for (int i = start; i < count; i++)
         {
             GameObject row = Instantiate(rowPrefab, scroll.content);
@@ -32,12 +38,13 @@ public class BarrelScroll : MonoBehaviour
     }
 
     /// <summary>
-    /// Centres the list on row index; indices outside the list stop at its ends.
+    /// Scrolls row index to the middle of the view; indices outside the list stop at its ends.
     /// </summary>
     public void SetMiddleScreen(int index)
     {
-        float position = rows.Count > 1 ? Mathf.Clamp01((float) index / (rows.Count - 1)) : 0f;
-        scroll.verticalNormalizedPosition = 1f - position;
+        float view = scroll.GetComponent<RectTransform>().sizeDelta.y;
+        float hidden = scroll.content.sizeDelta.y - view;
+        scroll.verticalNormalizedPosition = hidden > 0 ? 1f - ((index + 0.5f) * RowHeight - view / 2) / hidden : 1f;
     }
 
     public void SetScrollRectTop()

@@ -48,7 +48,7 @@ public class BottomBarView : ViewBase<BottomBarConnector>, IDisposable
         // This expects the upgrade badge to be the first child of the gear button, with a Text
         // somewhere under it.
         GameObject notification = connector.gearButton.transform.GetChild(0).gameObject;
-        Text txt = notification.GetComponentInChildren<Text>();
+        Text txt = notification.GetComponentInChildren<Text>(true);
         notification.SetActive(value);
         txt.text = Singleton<GearManager>.Get.HowManyUpgradesAreAvailable.ToString();
     }

@@ -18,7 +18,7 @@ public class ClairvoyantPowerplay : Powerplay<ClairvoyantPowerplay>
         // either.
         if (Singleton<InktopusPowerplay>.Get.isInktopus)
         {
-            Singleton<InktopusPowerplay>.Get.OnPowerplayEnd();
+            Singleton<InktopusPowerplay>.Get.OnOpponentPowerplayEnd();
         }
         else
         {

@@ -114,7 +114,8 @@ public class ConnectionHandler : Singleton<ConnectionHandler>
     }
 
     /// <summary>
-    /// Reports state changes in order, then dispatches the received messages.
+    /// Reports state changes in order, the lost/restored callbacks before the state callback (which
+    /// may rebuild the connection), then dispatches the received messages.
     /// </summary>
     public void Update()
     {
@@ -127,10 +128,6 @@ public class ConnectionHandler : Singleton<ConnectionHandler>
             {
                 Flush();
             }
-            if (onStateChanged != null)
-            {
-                onStateChanged(previous, next);
-            }
             if (previous == State.CONNECTED && next == State.CONNECTING && onConnectionLost != null)
             {
                 onConnectionLost();
@@ -138,6 +135,10 @@ public class ConnectionHandler : Singleton<ConnectionHandler>
             else if (next == State.CONNECTED && onConnectionRestored != null)
             {
                 onConnectionRestored();
+            }
+            if (onStateChanged != null)
+            {
+                onStateChanged(previous, next);
             }
         }
 

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using Com.Dorvoro.Mango.Pvp.Messages;
 
 /// <summary>
-/// Confirms the purchase of one soft-currency pack; the player's currencies change only when the
-/// server sends the updated PlayerMessage.
+/// Confirms the purchase of one soft-currency pack for hard currency; the player's currencies change
+/// only when the server sends the updated PlayerMessage.
 /// </summary>
 public class CurrencyBuyWindow : AWindow<CurrencyBuyConnector>
 {
@@ -25,6 +25,7 @@ public class CurrencyBuyWindow : AWindow<CurrencyBuyConnector>
         connector.titleText.text = L.Loc(pack.name);
         connector.quantityText.text = pack.quantity.ToString();
         connector.priceText.text = pack.price.ToString();
+        Singleton<ShopManager>.Get.ColorInsufficentHCText(connector.priceText, pack.price);
         connector.icon.sprite = Resources.Load<Sprite>(pack.icon);
         connector.currencyIcon.sprite = currency == ECurrencyPack.SoftCurrency
             ? GlobalManager.instance.spriteController.scIcon

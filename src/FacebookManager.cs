@@ -43,7 +43,7 @@ public class FacebookManager
     /// </summary>
     public string UserId
     {
-        get { return IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.UserId : string.Empty; }
+        get { return IsLoggedIn ? AccessToken.CurrentAccessToken.UserId : string.Empty; }
     }
 
     public void LogOut()
@@ -83,8 +83,8 @@ public class FacebookManager
     }
 
     /// <summary>
-    /// Pictures need a Facebook session and an image download, which the Facebook stand-in and the
-    /// engine stand-in do not offer, so onAvatar is never called and the caller keeps its default.
+    /// Pictures need the Graph API's picture and an image download, which the Facebook stand-in and
+    /// the engine stand-in do not offer, so onAvatar is never called and the caller keeps its default.
     /// </summary>
     public void GetAvatar(string facebookId, Action<string, Sprite> onAvatar)
     {

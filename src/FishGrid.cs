@@ -92,6 +92,7 @@ public class FishGrid: MonoBehaviour
         // Start facing the grid center, flattened to the horizontal plane.
         direction = grid.center - transform.position;
         direction.y = 0;
+        direction.Normalize();
         transform.forward = direction;
 
         gridId = grid.AddFish(this);

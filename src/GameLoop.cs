@@ -127,6 +127,7 @@ public class GameLoop : MonoBehaviour
     {
         Singleton<ConnectionHandler>.Get.Update();
         Singleton<WindowManager>.Get.Update();
+        Singleton<StatsManager>.Get.Update();
         // Game services update only once the handler has left the NONE state.
         if(Singleton<ConnectionHandler>.Get.GetState() != BottleClient.BottleClient.State.NONE)
         {

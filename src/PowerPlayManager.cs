@@ -14,8 +14,8 @@ public class PowerPlayManager : MonoBehaviour
     public GameObject freezeVfxPrefab;
 
     private Dictionary<int, int> charges = new Dictionary<int, int>();
-    private List<IPowerplay> playerPowerplays = new List<IPowerplay>();
-    private List<IPowerplay> opponentPowerplays = new List<IPowerplay>();
+    public List<IPowerplay> playerPowerplays = new List<IPowerplay>();
+    public List<IPowerplay> opponentPowerplays = new List<IPowerplay>();
 
     private static IPowerplay Find(int id)
     {

@@ -1,19 +1,9 @@
-using System;
-
 /// <summary>
-/// Stand-in for the store billing: no store is reachable here, so every purchase is answered as not
-/// paid, unless a test sets answerPaid.
+/// Stand-in for the store billing: no store is reachable here, so nothing is bought for real money.
 /// </summary>
 public class PurchaseManager
 {
-    public bool answerPaid;
-
     public void Init()
     {
-    }
-
-    public void Buy(string productId, Action<bool> onPaid)
-    {
-        onPaid(answerPaid);
     }
 }

@@ -14,7 +14,6 @@ public class RankingElement : MonoBehaviour, IBarrelChanged
     public Text trophies;
     public Image icon;
     public GameObject highlight;
-    public Button button;
 
     public void OnPositionChanged(int i)
     {
@@ -57,7 +56,5 @@ public class RankingElement : MonoBehaviour, IBarrelChanged
             rank.text = row.Rank.ToString();
             trophies.text = row.Player.Trophies.ToString();
         }
-        long playerId = row.Player.Id;
-        button.onClick.AddListener(() => Singleton<WindowManager>.Get.Push<ProfileWindow>().Start(playerId));
     }
 }

@@ -207,7 +207,7 @@ public class RankingWindow : ViewBase<RankingWindowConnector>, IMainScreenElemen
                     leagueRanking.Insert(i, null);
                     // Separators inserted above the player's row push it down; add counts them so
                     // the scroll centers on the right row.
-                    if (i < leaguesPlayerPosition)
+                    if (i <= leaguesPlayerPosition)
                     {
                         add++;
                     }
@@ -219,7 +219,7 @@ public class RankingWindow : ViewBase<RankingWindowConnector>, IMainScreenElemen
                     promotionZoneIndex = i;
                     leagueRanking.Insert(promotionZoneIndex, null);
 
-                    if (i < leaguesPlayerPosition)
+                    if (i <= leaguesPlayerPosition)
                     {
                         add++;
                     }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GooglePlayGames;
 using Com.Dorvoro.Roommultiplayer.Messages;
 
 /// <summary>
@@ -13,7 +14,7 @@ public class SocialManager : Singleton<SocialManager>
     private bool conflictPending;
 
     /// <summary>
-    /// A conflict found before Init is reported here.
+    /// A conflict found before Init is asked about again, so that it is reported once the caller is up.
     /// </summary>
     public void Init(Action<LinkedAccountInfoResponse> onAccountConflict)
     {
@@ -21,27 +22,29 @@ public class SocialManager : Singleton<SocialManager>
         if (conflictPending)
         {
             conflictPending = false;
-            onAccountConflict(linkedAccountInfo);
+            AuthenticateSocial(true, true);
         }
     }
 
     /// <summary>
-    /// Google Play Games is not available here: the sign-in is a stand-in that answers at once as a
-    /// signed-in player with no game account linked yet, identified by the device. With connect the
-    /// server is then asked which game account the social account belongs to.
+    /// Signs in to Google Play Games (without its UI when silent); with connect the server is then
+    /// asked which game account the social account belongs to.
     /// </summary>
     public void AuthenticateSocial(bool silent, bool connect)
     {
-        if (!connect)
+        PlayGamesPlatform.Instance.Authenticate(success =>
         {
-            return;
-        }
-        GpgLinkedAccountInfoRequest request = new GpgLinkedAccountInfoRequest
-        {
-            AuthCode = string.Empty,
-            GpgsId = "gpg_" + SystemInfo.deviceUniqueIdentifier
-        };
-        Singleton<ConnectionHandler>.Get.SendRequest<LinkedAccountInfoResponse>(request, OnLinkedAccountInfo);
+            if (!success || !connect)
+            {
+                return;
+            }
+            GpgLinkedAccountInfoRequest request = new GpgLinkedAccountInfoRequest
+            {
+                AuthCode = PlayGamesPlatform.Instance.GetServerAuthCode(),
+                GpgsId = PlayGamesPlatform.Instance.GetUserId()
+            };
+            Singleton<ConnectionHandler>.Get.SendRequest<LinkedAccountInfoResponse>(request, OnLinkedAccountInfo);
+        }, silent);
     }
 
     /// <summary>

@@ -17,15 +17,29 @@ public abstract class ViewBase<T> where T : MonoBehaviour
         connector = GuiUtils.Instantiate<T>(prefabPath, parent, layer);
     }
 
+    /// <summary>
+    /// Hiding keeps the view's objects active (through a CanvasGroup), so GetComponentInChildren and
+    /// coroutines still reach them.
+    /// </summary>
     public bool Visible
     {
-        get { return connector != null && connector.gameObject.activeSelf; }
+        get { return connector != null && Group.alpha > 0; }
         set
         {
             if (connector != null)
             {
-                connector.gameObject.SetActive(value);
+                Group.alpha = value ? 1 : 0;
+                Group.interactable = Group.blocksRaycasts = value;
             }
+        }
+    }
+
+    private CanvasGroup Group
+    {
+        get
+        {
+            CanvasGroup group = connector.GetComponent<CanvasGroup>();
+            return group != null ? group : connector.gameObject.AddComponent<CanvasGroup>();
         }
     }
 

@@ -91,11 +91,6 @@ public partial class GameServer : IDisposable
 
     private InitResponse CreateInitResponse()
     {
-        var gear = new GearResponse { CurrentPreset = 0 };
-        gear.Pieces.Add(new GearPiece { ModelId = 1, Level = 1, Quantity = 1 });
-        gear.Pieces.Add(new GearPiece { ModelId = 2, Level = 1, Quantity = 1 });
-        gear.Pieces.Add(new GearPiece { ModelId = 3, Level = 1, Quantity = 1 });
-        gear.Presets.Add(new GearPreset { Index = 0, Rod = 1, Reel = 2, Gear3 = 3 });
         var powerplays = new PowerplayUpdate();
         foreach (int id in new[] { 1, 4, 5, 7, 10, 11 })
             powerplays.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = id, Charges = 2 });
@@ -105,8 +100,8 @@ public partial class GameServer : IDisposable
         {
             UpdateNeeded = updateNeeded,
             Chests = new ChestsResponse(),
-            Gear = gear,
-            Shop = new ShopResponse(),
+            Gear = gear.Clone(),
+            Shop = shop.Clone(),
             Unlocks = unlocks,
             League = new LeagueUpdate { LeagueId = 1, SecondsToSeasonEnd = 3600 },
             PowerplayUpdate = powerplays,
@@ -135,7 +130,7 @@ public partial class GameServer : IDisposable
     {
         if (!context.Request.IsWebSocketRequest)
         {
-            byte[] body = Encoding.UTF8.GetBytes(model);
+            byte[] body = Encoding.UTF8.GetBytes(ModelJson);
             context.Response.ContentType = "application/json";
             context.Response.StatusCode = context.Request.Url.AbsolutePath == "/model" ? 200 : 404;
             await context.Response.OutputStream.WriteAsync(body, 0, body.Length);

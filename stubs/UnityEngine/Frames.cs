@@ -64,7 +64,7 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationQuit to every running script.</summary>
         public static void Quit() => Broadcast(Behaviours().Where(b => b.Running).ToList(), "OnApplicationQuit");
 
-        /// <summary>Destroys every object and resets time, input and loaded prefabs (for tests).</summary>
+        /// <summary>Destroys every object and resets time, input, loaded prefabs and shader globals (for tests).</summary>
         public static void Reset()
         {
             kept.Clear();
@@ -79,6 +79,7 @@ namespace UnityEngine
             frame = 0;
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
             Resources.ClearCache();
+            Shader.ClearGlobals();
         }
 
         static void DestroyAll()

@@ -74,6 +74,7 @@ namespace UnityEngine
         internal Component GetComponentOf(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponentInChildren<T>() => InChildren<T>().FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive) => includeInactive ? components.OfType<T>().Concat(tr.children.Select(c => c.gameObject.GetComponentInChildren<T>(true)).Where(t => t != null)).FirstOrDefault() : GetComponentInChildren<T>();
 
         internal IEnumerable<T> InChildren<T>()
         {

@@ -1,32 +1,15 @@
 // Stand-in for Unity's Android JNI bridge, IMGUI GUILayout, scene management and assertions on a desktop process.
-using System;
-using System.IO;
 
 namespace UnityEngine
 {
-    /// <summary>A Java object stand-in: UnityPlayer.currentActivity and its files directory, a real folder.</summary>
-    public class AndroidJavaObject : IDisposable
+    /// <summary>A Java object stand-in: UnityPlayer.currentActivity, whose files directory is the persistent data path.</summary>
+    public class AndroidJavaObject
     {
-        private string file;
+        public FieldType GetStatic<FieldType>(string fieldName) => (FieldType)(object)new AndroidJavaObject();
 
-        public FieldType GetStatic<FieldType>(string fieldName) =>
-            fieldName == "currentActivity" ? (FieldType)(object)new AndroidJavaObject() : default(FieldType);
-
-        public ReturnType Call<ReturnType>(string methodName, params object[] args)
-        {
-            switch (methodName)
-            {
-                case "getFilesDir":
-                    string dir = Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "files")).FullName;
-                    return (ReturnType)(object)new AndroidJavaObject { file = dir };
-                case "getAbsolutePath":
-                    return (ReturnType)(object)file;
-                default:
-                    return default(ReturnType);
-            }
-        }
-
-        public void Dispose() { }
+        /// <summary>getFilesDir gives the directory, and its getAbsolutePath the path.</summary>
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) =>
+            (ReturnType)(methodName == "getFilesDir" ? this : (object)Application.persistentDataPath);
     }
 
     public class AndroidJavaClass : AndroidJavaObject

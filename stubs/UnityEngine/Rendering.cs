@@ -114,6 +114,8 @@ namespace UnityEngine
 
         /// <summary>The global texture of that name, or null if it was never set.</summary>
         public static Texture GetGlobalTexture(string name) => globalTextures.TryGetValue(name, out Texture t) ? t : null;
+
+        internal static void ClearGlobals() => globalTextures.Clear();
     }
 
     public class Texture : Object

@@ -4,20 +4,13 @@ using UnityEngine;
 
 public class AppsFlyer
 {
-    private const int KeptEvents = 100;
-
-    /// <summary>The last tracked events (name, values), oldest first.</summary>
+    /// <summary>The tracked events (name, values), oldest first.</summary>
     public static readonly List<KeyValuePair<string, Dictionary<string, string>>> trackedEvents =
         new List<KeyValuePair<string, Dictionary<string, string>>>();
 
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
-        lock (trackedEvents)
-        {
-            trackedEvents.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, new Dictionary<string, string>(eventValues)));
-            if (trackedEvents.Count > KeptEvents)
-                trackedEvents.RemoveAt(0);
-        }
+        trackedEvents.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues));
     }
 }
 

@@ -1,5 +1,6 @@
-// Stands in for the Facebook Unity SDK's FB API: a sign-in service that always answers "not logged in".
+// Stands in for the Facebook Unity SDK's FB API: a sign-in service that answers "not logged in" unless a test gives it an account.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Facebook.Unity
 {
@@ -10,15 +11,26 @@ namespace Facebook.Unity
     public enum HttpMethod { GET, POST, DELETE }
 
     /// <summary>
-    /// Every call answers through its callback, at once, with an error result; nobody is ever logged in.
+    /// Every call answers through its callback, at once: with an error result, or once logged in to a
+    /// test's account, the login and that account's friends.
     /// </summary>
     public static class FB
     {
+        private static string account;
+        private static string[] friends;
+
         public static bool IsInitialized { get; private set; }
 
         public static bool IsLoggedIn
         {
-            get { return false; }
+            get { return AccessToken.CurrentAccessToken != null; }
+        }
+
+        /// <summary>Stand-in only: the account the next login signs into, with its friends' ids; a log out forgets it.</summary>
+        public static void SetAccount(string userId, params string[] friendIds)
+        {
+            account = userId;
+            friends = friendIds;
         }
 
         public static void Init(InitDelegate onInitComplete = null)
@@ -27,19 +39,24 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
 
-        /// <summary>The login is cancelled: there is no Facebook account to sign in with.</summary>
+        /// <summary>Without a test's account the login is cancelled.</summary>
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
-            callback?.Invoke(new ResultStandIn(true));
+            AccessToken.CurrentAccessToken = account == null ? null : new AccessToken { UserId = account };
+            callback?.Invoke(account == null ? new ResultStandIn(true) : new ResultStandIn(false, "{}"));
         }
 
         public static void LogOut()
         {
+            AccessToken.CurrentAccessToken = null;
+            account = null;
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
-            callback?.Invoke(new ResultStandIn(false));
+            callback?.Invoke(IsLoggedIn && query == "/me/friends"
+                ? new ResultStandIn(false, "{\"data\":[" + string.Join(",", friends.Select(id => "{\"id\":\"" + id + "\"}")) + "]}")
+                : new ResultStandIn(false));
         }
 
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
@@ -81,9 +98,9 @@ namespace Facebook.Unity
 
     public class AccessToken
     {
-        /// <summary>Null: nobody is logged in.</summary>
-        public static AccessToken CurrentAccessToken { get; private set; }
+        /// <summary>Null while nobody is logged in.</summary>
+        public static AccessToken CurrentAccessToken { get; internal set; }
 
-        public string UserId { get; private set; }
+        public string UserId { get; internal set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for the Facebook Unity SDK's result interfaces and the one error result the stand-in gives.
+// Stands in for the Facebook Unity SDK's result interfaces and the results the stand-in gives.
 namespace Facebook.Unity
 {
     public interface IResult
@@ -33,11 +33,12 @@ namespace Facebook.Unity
 
     internal sealed class ResultStandIn : ILoginResult, IGraphResult, IAccessTokenRefreshResult, IAppLinkResult, IPayResult
     {
-        internal ResultStandIn(bool cancelled)
+        /// <summary>With a raw result, a success; else cancelled or an error.</summary>
+        internal ResultStandIn(bool cancelled, string raw = null)
         {
             Cancelled = cancelled;
-            Error = cancelled ? null : "Not logged in: Facebook is not available";
-            RawResult = cancelled ? "{\"cancelled\":true}" : "{\"error\":\"" + Error + "\"}";
+            Error = cancelled || raw != null ? null : "Not logged in: Facebook is not available";
+            RawResult = raw ?? (cancelled ? "{\"cancelled\":true}" : "{\"error\":\"" + Error + "\"}");
         }
 
         public string Error { get; private set; }

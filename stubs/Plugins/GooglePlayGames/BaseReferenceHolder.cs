@@ -23,11 +23,6 @@ namespace GooglePlayGames.Native.PInvoke
             return new HandleRef(this, selfPointer);
         }
 
-        public bool IsDisposed()
-        {
-            return disposed;
-        }
-
         /// <summary>Releases the native object once; SelfPtr stays valid during CallDispose.</summary>
         public void Dispose()
         {

@@ -14,31 +14,25 @@ namespace GooglePlayGames.Native.Cwrapper
         /// <summary>Makes a capture-capabilities response, as the native side would, and returns its pointer.</summary>
         public static IntPtr AddCaptureCapabilitiesResponse(CommonErrorStatus.ResponseStatus status, IntPtr videoCapabilities)
         {
-            lock (responses)
-            {
-                IntPtr pointer = new IntPtr(nextPointer++);
-                responses[pointer] = new KeyValuePair<CommonErrorStatus.ResponseStatus, IntPtr>(status, videoCapabilities);
-                return pointer;
-            }
+            IntPtr pointer = new IntPtr(nextPointer++);
+            responses[pointer] = new KeyValuePair<CommonErrorStatus.ResponseStatus, IntPtr>(status, videoCapabilities);
+            return pointer;
         }
 
         public static void VideoManager_GetCaptureCapabilitiesResponse_Dispose(HandleRef self)
         {
-            lock (responses)
-                responses.Remove(self.Handle);
+            responses.Remove(self.Handle);
         }
 
         /// <summary>ERROR_INTERNAL for a pointer that is not (or no longer) a response.</summary>
         public static CommonErrorStatus.ResponseStatus VideoManager_GetCaptureCapabilitiesResponse_GetStatus(HandleRef self)
         {
-            lock (responses)
-                return responses.TryGetValue(self.Handle, out var response) ? response.Key : CommonErrorStatus.ResponseStatus.ERROR_INTERNAL;
+            return responses.TryGetValue(self.Handle, out var response) ? response.Key : CommonErrorStatus.ResponseStatus.ERROR_INTERNAL;
         }
 
         public static IntPtr VideoManager_GetCaptureCapabilitiesResponse_GetVideocapabilities(HandleRef self)
         {
-            lock (responses)
-                return responses.TryGetValue(self.Handle, out var response) ? response.Value : IntPtr.Zero;
+            return responses.TryGetValue(self.Handle, out var response) ? response.Value : IntPtr.Zero;
         }
     }
 }

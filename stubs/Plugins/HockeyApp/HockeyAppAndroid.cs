@@ -10,8 +10,8 @@ public class HockeyAppAndroid : MonoBehaviour
 {
     private bool handlingLog;
 
-    /// <summary>Contents of the reports SendLogs would have uploaded, oldest first.</summary>
-    public List<string> SentReports { get; } = new List<string>();
+    /// <summary>The report files SendLogs would have uploaded, oldest first.</summary>
+    public List<string> SentLogs { get; } = new List<string>();
 
     protected static string LogsDirectory
     {
@@ -44,10 +44,9 @@ public class HockeyAppAndroid : MonoBehaviour
         }
     }
 
+    /// <summary>The game's wrapper overrides this to write and send the report.</summary>
     protected virtual void HandleException(string logString, string stackTrace)
     {
-        WriteLogToDisk(logString, stackTrace);
-        StartCoroutine(SendLogs(GetLogFiles()));
     }
 
     /// <summary>Writes one report, logs/LogFile_yyyy-MM-dd-HH_mm_ss_fff.log, so names sort by time.</summary>
@@ -67,22 +66,13 @@ public class HockeyAppAndroid : MonoBehaviour
 
     protected virtual List<string> GetLogFiles()
     {
-        if (!Directory.Exists(LogsDirectory))
-            return new List<string>();
         return Directory.GetFiles(LogsDirectory, "*.log").ToList();
     }
 
-    /// <summary>"Uploads" each report: records its text and deletes the file, as a successful upload does.</summary>
+    /// <summary>"Uploads" the reports: only records their paths.</summary>
     protected virtual IEnumerator SendLogs(List<string> logs)
     {
-        foreach (string log in logs)
-        {
-            if (File.Exists(log))
-            {
-                SentReports.Add(File.ReadAllText(log));
-                File.Delete(log);
-            }
-            yield return null;
-        }
+        SentLogs.AddRange(logs);
+        yield break;
     }
 }

@@ -83,8 +83,8 @@ namespace Assets.Code.Utils.HockeyApp {
                 stackTrace = stackTrace.Replace("at ", string.Empty);
                 // Takes the furthest match among the three logging entry points. -1 means none
                 // matched, and the full trace is kept.
-                int startLine = Math.Max(GetLineIndex(stackTrace, "UnityEngine.Debug.LogError(System.Object message)"),
-                    Math.Max(GetLineIndex(stackTrace, "UnityEngine.Debug.LogError(System.Object message, UnityEngine.Object context)"),
+                int startLine = Math.Max(GetLineIndex(stackTrace, "UnityEngine.Debug.LogError(Object message)"),
+                    Math.Max(GetLineIndex(stackTrace, "UnityEngine.Debug.LogError(Object message, Object context)"),
                         GetLineIndex(stackTrace, "Assets.Code.Utils.Logging.Log.Error(UnityEngine.Object context, System.String tag, System.String message)")));
                 if (startLine != -1)
                     stackTrace = stackTrace.Substring(startLine);

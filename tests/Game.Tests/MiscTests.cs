@@ -1,0 +1,170 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Com.Dorvoro.Mango.Pvp.Messages;
+using Com.Dorvoro.Roommultiplayer.Messages;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MiscTests
+{
+    // Drops L's cached language, as a fresh process starts without one.
+    static void Forget() => typeof(L).GetField("currentLang", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+
+    [Fact]
+    public void LangIsCachedSavedOrSystemAndLocFallsBack()
+    {
+        CultureInfo culture = CultureInfo.CurrentUICulture;
+        using (new GameRun())
+            try
+            {
+                CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+                Forget();
+                PlayerPrefs.SetString("currentLang", "fr");
+                Assert.Equal("Win", L.Loc("room_win"));
+                PlayerPrefs.DeleteAll();
+                Assert.Equal("fr", L.Get.CurrentLang());
+                Forget();
+                Assert.Equal("Fischgrund 3|Spinning gear|???", L.Loc("room_no", "fishery_no", "3") + "|" + L.Loc("room_gear_spinning") + "|" + L.Loc("none"));
+                var text = new GameObject().AddComponent<Text>();
+                text.text = "room_win";
+                text.gameObject.AddComponent<Lockit>().upperCase = true;
+                GameRun.Step();
+                Assert.Equal("SIEG", text.text);
+            }
+            finally { CultureInfo.CurrentUICulture = culture; Forget(); }
+    }
+
+    [Fact]
+    public void PickingALanguageReloadsInIt()
+    {
+        System.Action rebuild = () => Host.BuildScene();
+        using (var run = new GameRun())
+            try
+            {
+                Forget();
+                WindowManager windows = Singleton<WindowManager>.Get;
+                windows.Push<ChangeLangWindow>().Start();
+                Object.FindObjectOfType<ChangeLangConnector>().closeBtn.OnPointerClick(null);
+                Assert.IsType<MainScreenWindow>(windows.Current());
+                windows.Push<ChangeLangWindow>().Start();
+                var popup = Object.FindObjectOfType<ChangeLangConnector>();
+                LangButton[] langs = popup.grid.GetComponentsInChildren<LangButton>();
+                Assert.Equal("en False True|de True False", string.Join("|", langs.Select(b => b.lang + " " + b.button.interactable + " " + (b.frame.sprite == popup.selectedLanguageSprite))));
+                Frames.SceneLoaded += rebuild;
+                langs[1].button.OnPointerClick(null);
+                Assert.Equal("de", PlayerPrefs.GetString("currentLang"));
+                run.WaitReceived<Disconnect>();
+                GameRun.StepUntil(() => AllSingletons.singletons.Count == 0 && MainScreenWindow.instance == null);
+                GameRun.StepUntil(() => GameRun.Current is MainScreenWindow);
+                Assert.Equal("SPIELEN", L.Loc("button_play"));
+            }
+            finally { Frames.SceneLoaded -= rebuild; Forget(); }
+    }
+
+    [Fact]
+    public void TutorialEndsOnTheLastStepOnly()
+    {
+        using (var run = new GameRun())
+        {
+            TutorialManager tutorial = Singleton<TutorialManager>.Get;
+            run.Server.Push(new UnlocksUpdate());
+            GameRun.StepUntil(() => tutorial.IsTutorial);
+            tutorial.SendTutorialUpdate(TutorialModule.FISHERY, (TutorialStep)1);
+            Assert.False(run.WaitReceived<TutorialUpdate>().IsLastStep || !tutorial.IsTutorial);
+            tutorial.ftueEnabled = false;
+            Assert.False(tutorial.IsTutorial);
+            tutorial.ftueEnabled = true;
+            tutorial.SendTutorialUpdate(TutorialModule.FISHERY, TutorialStep.FINISH_TUTORIAL);
+            Assert.False(tutorial.IsTutorial);
+            GameRun.StepUntil(() => run.Received<TutorialUpdate>().IsLastStep);
+            Assert.Equal(new TutorialUpdate { ModuleName = "FISHERY", StepName = "FINISH_TUTORIAL", Version = 1, IsLastStep = true }, run.Received<TutorialUpdate>());
+        }
+    }
+
+    [Fact]
+    public void LoadTimesAndFrameRatesAreSent()
+    {
+        using (var run = new GameRun(false))
+        {
+            GameRun.Step();
+            Singleton<WindowManager>.Get.Push<SelectServerWindow>().Start();
+            Object.FindObjectOfType<ServerOption>().button.OnPointerClick(null);
+            GameRun.StepUntil(() => GameRun.Current is MainScreenWindow);
+            Assert.True(run.WaitReceived<PerfTest>().Subject == "game_load_time" && run.Received<PerfTest>().Score > 0);
+            StatsManager stats = Singleton<StatsManager>.Get;
+            stats.BeginFPS("fps");
+            stats.Begin("load");
+            GameRun.Step(50);
+            stats.End("load");
+            stats.End("load");
+            stats.EndFPS("fps");
+            GameRun.StepUntil(() => run.Received<PerfTest>().Subject == "fps");
+            Assert.Equal(new[] { 1.0, 50 }, run.Server.received.OfType<PerfTest>().Skip(1).Select(p => System.Math.Round(p.Score, 3)));
+        }
+    }
+
+    [Fact]
+    public void SoundTakesAnIdleSourceAndNeverLayersAClip()
+    {
+        using (new GameRun())
+        {
+            SoundManager sound = GlobalManager.instance.soundManager;
+            var a = new SoundManager.MangoSound { clip = Resources.Load<AudioClip>("a"), volume = 0.5f };
+            AudioClip b = Resources.Load<AudioClip>("b");
+            sound.PlaySingle(a);
+            sound.PlaySingle(a);
+            for (int i = 0; i < 4; i++) sound.PlaySingle(b);
+            Assert.Equal(new[] { a.clip, b, b, b }, sound.sources.Select(s => s.isPlaying ? s.clip : null));
+            Assert.Equal(0.5f, sound.sources[0].volume);
+            sound.StopSound(b);
+            sound.buttonClick.clip = b;
+            var button = new GameObject().AddComponent<Button>();
+            button.gameObject.AddComponent<ButtonSound>();
+            GameRun.Step();
+            button.OnPointerClick(null);
+            Assert.Equal(2, sound.sources.Count(s => s.isPlaying));
+            sound.mainScreenMusic.clip = b;
+            var home = new GameObject();
+            home.AddComponent<HomeScreenMusic>();
+            Assert.True(sound.musicSource.isPlaying && sound.musicSource.clip == b);
+            home.SetActive(false);
+            PlayerPrefs.SetInt(SoundManager.soundEnabledPlayerPrefsKey, 0);
+            sound.SetSoundMuted();
+            Assert.True(!sound.musicSource.isPlaying && sound.musicSource.mute && sound.sources.All(s => s.mute));
+        }
+    }
+
+    [Fact]
+    public void TestTimeLogsTheServerTimeOnce()
+    {
+        var logs = new List<string>();
+        LogCallback log = (text, _, _) => logs.Add(text);
+        using (var run = new GameRun())
+            try
+            {
+                Application.logMessageReceived += log;
+                var test = new GameObject().AddComponent<TestTime>();
+                test.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(m => m.IsDefined(typeof(ContextMenu))).Invoke(test, null);
+                GameRun.StepUntil(() => logs.Any(l => long.TryParse(l, out _)));
+                bool again = false;
+                Singleton<ConnectionHandler>.Get.RegisterResponseCallback<ServerTimeResponse>(r => again = true, logs);
+                run.Server.Push(new ServerTimeResponse { ServerTicks = 5 });
+                GameRun.StepUntil(() => again);
+                Assert.InRange(System.DateTime.UtcNow.Ticks - long.Parse(logs.Single(l => long.TryParse(l, out _))), 0, 1e9);
+            }
+            finally { Application.logMessageReceived -= log; }
+    }
+
+    class PlayerInfo : MsgConvertable<PlayerMessage> { public string Name; public int Gold; public bool online; }
+
+    [Fact]
+    public void MsgConvertableCopiesSameNames()
+    {
+        var info = new PlayerInfo();
+        info.fromMsg(new PlayerMessage { Name = "Angler", Gold = 5, Id = 9 });
+        Assert.Equal(new PlayerMessage { Name = "Angler", Gold = 5 }, info.toMsg());
+    }
+}

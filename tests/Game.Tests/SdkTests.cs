@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Assets.Code.Analytics;
+using Assets.Code.Utils.HockeyApp;
+using Facebook.Unity.Example;
+using GooglePlayGames.Native.Cwrapper;
+using UnityEngine;
+using Xunit;
+using Status = GooglePlayGames.Native.Cwrapper.CommonErrorStatus.ResponseStatus;
+
+public class SdkTests
+{
+    static void Step(int n) { for (int i = 0; i < n; i++) Frames.Step(0.25f); }
+
+    static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.001f, actual.ToString());
+
+    [Fact]
+    public void TweensMoveYoyoAndPlayASequenceOfFourLoops()
+    {
+        Frames.Reset();
+        Basics basics = new GameObject().AddComponent<Basics>();
+        (basics.cubeA, basics.cubeB) = (new GameObject().transform, new GameObject().transform);
+        basics.cubeA.position = basics.cubeB.position = new Vector3(1, 0, 0);
+        Transform target = new GameObject().transform;
+        new GameObject().AddComponent<Sequences>().target = target;
+        Step(6);
+        Near(new Vector3(0, 1, 0), basics.cubeA.position);
+        Near(new Vector3(0, 1, 0), basics.cubeB.position);
+        Near(new Vector3(3, 2, 0), target.position);
+        Assert.Equal(0.6f, target.localScale.y, 0.001f);
+        Assert.Equal(135, target.rotation.eulerAngles.y, 0.01f);
+        Step(32);
+        Near(new Vector3(0, 1, 0), basics.cubeA.position);
+        Near(Vector3.zero, target.position);
+        Assert.Equal(1, target.localScale.y, 0.001f);
+    }
+
+    [Fact]
+    public void MenuButtonsShowTheNotLoggedInAnswerAndHideTheDeferredLinkOffMobile()
+    {
+        Frames.Reset();
+        MenuBase[] menus = new[] { "AccessTokenMenu", "AppLinks", "Pay" }
+            .Select(n => (MenuBase)new GameObject().AddComponent(typeof(Basics).Assembly.GetType("Facebook.Unity.Example." + n))).ToArray();
+        Frames.Click("Fetch Deferred App Link");
+        Frames.Step(0.02f);
+        Assert.All(menus, m => Assert.Equal("", m.LastResponse));
+        foreach (string button in new[] { "Refresh Access Token", "Get App Link", "Call Pay" }) Frames.Click(button);
+        Frames.Step(0.02f);
+        Assert.All(menus, m => Assert.Equal("Error Response:\nNot logged in: Facebook is not available", m.LastResponse));
+    }
+
+    [Fact]
+    public void CaptureCapabilitiesResponseWrapsStatusDataAndDisposal()
+    {
+        Frames.Reset();
+        Type type = typeof(Basics).Assembly.GetType("GooglePlayGames.Native.PInvoke.GetCaptureCapabilitiesResponse");
+        object Call(object on, string name, params object[] args) =>
+            type.GetMethod(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).Invoke(on, args);
+        Assert.Null(Call(null, "FromPointer", IntPtr.Zero));
+        IntPtr valid = VideoManager.AddCaptureCapabilitiesResponse(Status.VALID, new IntPtr(7));
+        object ok = Call(null, "FromPointer", valid);
+        object failed = Call(null, "FromPointer", VideoManager.AddCaptureCapabilitiesResponse(Status.ERROR_TIMEOUT, IntPtr.Zero));
+        Assert.Equal((Status.VALID, true), ((Status)Call(ok, "GetStatus"), (bool)Call(ok, "RequestSucceeded")));
+        Assert.Equal((Status.ERROR_TIMEOUT, false), ((Status)Call(failed, "GetStatus"), (bool)Call(failed, "RequestSucceeded")));
+        Assert.NotNull(Call(ok, "GetData"));
+        Assert.Null(Call(failed, "GetData"));
+        ((IDisposable)ok).Dispose();
+        Assert.Equal(Status.ERROR_INTERNAL, VideoManager.VideoManager_GetCaptureCapabilitiesResponse_GetStatus(new HandleRef(null, valid)));
+    }
+
+    [Fact]
+    public void AnErrorLogIsWrittenUnderPrivateStorageWithTheCallersTraceAndSentOnce()
+    {
+        Frames.Reset();
+        string logs = Directory.CreateDirectory(Directory.CreateTempSubdirectory("sdk").FullName + "/logs").FullName;
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.GetDirectoryName(logs));
+        File.WriteAllText(logs + "/LogFile_2000-01-01-00_00_00_000.log", "older");
+        HockeyAppWrapper hockey = new GameObject().AddComponent<HockeyAppWrapper>();
+        Frames.Step(0.02f);
+        Debug.LogError("boom");
+        Debug.LogError("boom");
+        string log = Assert.Single(hockey.SentLogs);
+        Assert.StartsWith(HockeyAppWrapper.PrivateStoragePath, log);
+        string[] lines = File.ReadAllLines(log);
+        Assert.Contains("boom", lines);
+        Assert.StartsWith("SdkTests.AnErrorLog", lines.SkipWhile(l => l != "boom").ElementAt(1).Trim());
+    }
+
+    [Fact]
+    public void PurchasesSendRichEventsWithTheirFields()
+    {
+        Frames.Reset();
+        AppsFlyerAnalytics appsFlyer = new GameObject().AddComponent<AppsFlyerAnalytics>();
+        appsFlyer.LogPurchase("tx-1", "Gems", "gems_1", "pack", 1.99m, 3, "EUR");
+        appsFlyer.LogInitPurchase("Gems", "gems_1", "pack", 1.99m, 3, "EUR");
+        string price = 1.99m.ToString();
+        Assert.Equal(new[] {
+            "af_purchase: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=" + price + ", af_revenue=" + price + ", af_currency=EUR, af_receipt_id=tx-1",
+            "af_initiated_checkout: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=" + price + ", af_currency=EUR" },
+            AppsFlyer.trackedEvents.TakeLast(2).Select(e => e.Key + ": " + string.Join(", ", e.Value.Select(v => v.Key + "=" + v.Value))));
+    }
+}
