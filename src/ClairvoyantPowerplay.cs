@@ -33,8 +33,6 @@ public class ClairvoyantPowerplay : Powerplay<ClairvoyantPowerplay>
 
     public override void OnPowerplayEnd()
     {
-        // Also called early from the ink branch, where hiding silhouettes is harmless since none
-        // were shown.
         GetPowerplayManager.RemovePlayerPowerplay(Id);
 
         foreach (FishSilhouette silhouette in Singleton<Minigame>.Get.fishSilhouettes)

@@ -154,7 +154,7 @@ public partial class GameServer : IDisposable
                 if (result.MessageType == WebSocketMessageType.Close) break;
                 IMessage request = MessageCodeMap.Unframe(frame.ToArray());
                 IEnumerable<IMessage> replies;
-                lock (handlers)
+                lock (received)
                 {
                     received.Add(request);
                     replies = handlers.TryGetValue(request.GetType(), out var handler) ? new List<IMessage>(handler(request)) : new List<IMessage>();

@@ -146,7 +146,6 @@ namespace UnityEngine
         internal bool Running => isOn && started && !destroyed;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Frames.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() => Frames.StopCoroutines(this);
 
         internal void Refresh()

@@ -65,15 +65,9 @@ namespace UnityEngine
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 normal)
-        {
-            float n = Dot(normal, normal);
-            return n < Mathf.Epsilon ? v : v - normal * (Dot(v, normal) / n);
-        }
 
         /// <summary>Angle in degrees (0..180) between two vectors.</summary>
         public static float Angle(Vector3 from, Vector3 to)
@@ -303,7 +297,6 @@ namespace UnityEngine
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
         public static float Floor(float f) => (float)Math.Floor(f);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
@@ -311,8 +304,6 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-        public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0;
-        public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8);
         public static float MoveTowards(float current, float target, float maxDelta) =>
             Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
@@ -339,45 +330,6 @@ namespace UnityEngine
                 currentVelocity = (output - original) / deltaTime;
             }
             return output;
-        }
-
-        static readonly int[] perm = MakePerm();
-        static int[] MakePerm()
-        {
-            var p = new int[512];
-            var r = new System.Random(1);
-            for (int i = 0; i < 256; i++) p[i] = i;
-            for (int i = 255; i > 0; i--) { int j = r.Next(i + 1); (p[i], p[j]) = (p[j], p[i]); }
-            for (int i = 0; i < 256; i++) p[256 + i] = p[i];
-            return p;
-        }
-
-        static float Grad(int h, float x, float y)
-        {
-            switch (h & 7)
-            {
-                case 0: return x + y;
-                case 1: return -x + y;
-                case 2: return x - y;
-                case 3: return -x - y;
-                case 4: return x;
-                case 5: return -x;
-                case 6: return y;
-                default: return -y;
-            }
-        }
-
-        /// <summary>2D gradient noise, smooth and mostly within 0..1 (Unity may return values slightly outside).</summary>
-        public static float PerlinNoise(float x, float y)
-        {
-            int xi = FloorToInt(x) & 255, yi = FloorToInt(y) & 255;
-            float xf = x - Floor(x), yf = y - Floor(y);
-            float u = xf * xf * xf * (xf * (xf * 6 - 15) + 10), v = yf * yf * yf * (yf * (yf * 6 - 15) + 10);
-            int a = perm[xi] + yi, b = perm[xi + 1] + yi;
-            float n = LerpUnclamped(
-                LerpUnclamped(Grad(perm[a], xf, yf), Grad(perm[b], xf - 1, yf), u),
-                LerpUnclamped(Grad(perm[a + 1], xf, yf - 1), Grad(perm[b + 1], xf - 1, yf - 1), u), v);
-            return Clamp01(0.5f + n * 0.5f);
         }
     }
 

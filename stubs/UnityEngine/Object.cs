@@ -27,7 +27,6 @@ namespace UnityEngine
 
         /// <summary>Destroys the object at the end of the current frame.</summary>
         public static void Destroy(Object obj) { if (!Dead(obj)) Frames.DestroyLater(obj); }
-        public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Frames.DestroyNow(obj); }
 
         /// <summary>Keeps the object (its root) when a scene is loaded.</summary>
         public static void DontDestroyOnLoad(Object target)

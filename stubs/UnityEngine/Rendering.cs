@@ -50,22 +50,6 @@ namespace UnityEngine
             float h = HalfHeight(p.z);
             return new Vector3(0.5f + p.x / (2 * h * aspect), 0.5f + p.y / (2 * h), p.z);
         }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            float h = HalfHeight(position.z);
-            var p = new Vector3((position.x - 0.5f) * 2 * h * aspect, (position.y - 0.5f) * 2 * h, position.z);
-            return transform.position + transform.rotation * p;
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position) =>
-            ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
     }
 
     public sealed class Canvas : Behaviour
@@ -100,10 +84,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => properties[name] = value;
         public float GetFloat(string name) => properties.TryGetValue(name, out object v) && v is float f ? f : 0;
-        public void SetColor(string name, Color value) => properties[name] = value;
-        public Color GetColor(string name) => properties.TryGetValue(name, out object v) && v is Color c ? c : Color.clear;
-        public void SetTexture(string name, Texture value) => properties[name] = value;
-        public Texture GetTexture(string name) => properties.TryGetValue(name, out object v) ? v as Texture : null;
     }
 
     public class Shader : Object

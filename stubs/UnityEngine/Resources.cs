@@ -57,9 +57,6 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path) =>
             Directory.Exists(path) ? new AssetBundle { folder = path, name = Path.GetFileName(path) } : null;
 
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) =>
-            new AssetBundleCreateRequest { assetBundle = LoadFromFile(path), isDone = true };
-
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type) => destroyed ? null : Resources.LoadFrom(folder, name, type);
 
@@ -68,11 +65,6 @@ namespace UnityEngine
 
         /// <summary>Unload(false) keeps already loaded assets; there is nothing else to free.</summary>
         public void Unload(bool unloadAllLoadedObjects) => destroyed = true;
-    }
-
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get; internal set; }
     }
 
     public class AssetBundleRequest : AsyncOperation

@@ -62,6 +62,12 @@ public sealed class GameRun : IDisposable
         lock (Server.received) return Server.received.OfType<T>().LastOrDefault();
     }
 
+    /// <summary>Every message of type T that the server received, in order.</summary>
+    public T[] All<T>() where T : class, IMessage
+    {
+        lock (Server.received) return Server.received.OfType<T>().ToArray();
+    }
+
     public T WaitReceived<T>() where T : class, IMessage
     {
         StepUntil(() => Received<T>() != null);

@@ -93,7 +93,7 @@ public class MainScreenTests
             picker.playerIdInput.text = typed;
             options[1].button.OnPointerClick(null);
             Assert.True(PlayerPrefs.GetString(Constants.AUTH_ID) == loginId && GameRun.Current is LoginWindow);
-            GameRun.StepUntil(() => run.Server.received.OfType<LoginRequest>().Count() == 2);
+            GameRun.StepUntil(() => run.All<LoginRequest>().Count() == 2);
             Assert.Equal(loginId, run.Received<LoginRequest>().Id);
             picker.resetPlayerPrefsButton.OnPointerClick(null);
             Assert.False(PlayerPrefs.HasKey(Constants.AUTH_ID));

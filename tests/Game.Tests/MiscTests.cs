@@ -102,7 +102,7 @@ public class MiscTests
             stats.End("load");
             stats.EndFPS("fps");
             GameRun.StepUntil(() => run.Received<PerfTest>().Subject == "fps");
-            Assert.Equal(new[] { 1.0, 50 }, run.Server.received.OfType<PerfTest>().Skip(1).Select(p => System.Math.Round(p.Score, 3)));
+            Assert.Equal(new[] { 1.0, 50 }, run.All<PerfTest>().Skip(1).Select(p => System.Math.Round(p.Score, 3)));
         }
     }
 

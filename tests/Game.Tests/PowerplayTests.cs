@@ -101,7 +101,7 @@ public class PowerplayTests
             GameRun.StepUntil(() => Manager.GetCharges(10) == 0);
             Window.GetPowerplayButton(10).button.OnPointerClick(null);
             Use(run, 5);
-            lock (run.Server.received) Assert.Equal(2, run.Server.received.OfType<PowerplayUse>().Count(u => u.PowerplayId == 10));
+            Assert.Equal(2, run.All<PowerplayUse>().Count(u => u.PowerplayId == 10));
         }
     }
 

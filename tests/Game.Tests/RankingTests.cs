@@ -83,7 +83,7 @@ public class RankingTests
         Assert.Equal(new[] { "1 Gold League", "2 Silver League", "3 Bronze League*" }, Rows(c, true));
         c.divisionsBackButton.OnPointerClick(null);
         Assert.True(c.barrelScrollRanking.gameObject.activeSelf && c.leagueHeader.activeSelf);
-        Assert.Single(run.Server.received.OfType<LeagueUpdateRequest>());
+        Assert.Single(run.All<LeagueUpdateRequest>());
     }
 
     [Fact]

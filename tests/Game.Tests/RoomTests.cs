@@ -147,7 +147,7 @@ public class RoomTests
             S.JoinRoom(2);
             S.LeaveRoom();
             GameRun.StepUntil(() => !S.InRoom);
-            Assert.DoesNotContain(run.Server.received.OfType<JoinRoomRequest>(), r => r.Id == 2);
+            Assert.DoesNotContain(run.All<JoinRoomRequest>(), r => r.Id == 2);
 
             string log = "";
             LogCallback onLog = (text, stack, type) => log += text;

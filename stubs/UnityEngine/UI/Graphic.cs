@@ -25,12 +25,10 @@ namespace UnityEngine.UI
         static readonly HashSet<Graphic> dirty = new HashSet<Graphic>(ReferenceEqualityComparer.Instance);
 
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
 
         static Graphic() { Frames.EngineTick += _ => RebuildDirty(); }
 
         public Color color { get { return m_Color; } set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
-        public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
 
