@@ -54,6 +54,14 @@ public class RoomTests
                 RoomTrophies = { new UnlocksUpdate.Types.RoomTrophies { RoomId = 1, Trophies = 330 }, new UnlocksUpdate.Types.RoomTrophies { RoomId = -1, Trophies = 5 } } });
             GameRun.StepUntil(() => c[2].playButton.interactable);
             Assert.Equal("300/300|Win 0|Loss 10|Loss 5", Texts(c[0].progressText, c[0].winTrophiesText, c[0].lossTrophiesText, c[1].lossTrophiesText));
+
+            var icon = new GameObject().AddComponent<UnlockIcon>();
+            icon.gearIcon = icon.gameObject.AddComponent<Image>();
+            icon.gearName = new GameObject().AddComponent<Text>();
+            GearModel gear = Singleton<Model>.Get.gear[1];
+            icon.Fill(gear);
+            Assert.EndsWith("/" + icon.gearIcon.sprite.name, gear.icon);
+            Assert.Equal(gear.name.ToUpper(), icon.gearName.text);
         }
     }
 
