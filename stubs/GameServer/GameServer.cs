@@ -33,6 +33,8 @@ public partial class GameServer : IDisposable
     public bool updateNeeded;
     /// <summary>The match the next init response hands back for a rejoin; none when null.</summary>
     public MatchRejoin rejoin;
+    /// <summary>Powerplay charges by powerplay id: two of each to start with.</summary>
+    public readonly Dictionary<int, int> charges = new Dictionary<int, int> { [1] = 2, [4] = 2, [5] = 2, [7] = 2, [10] = 2, [11] = 2 };
 
     private readonly HttpListener listener = new HttpListener();
     private readonly Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>> handlers = new Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>>();
@@ -92,8 +94,8 @@ public partial class GameServer : IDisposable
     private InitResponse CreateInitResponse()
     {
         var powerplays = new PowerplayUpdate();
-        foreach (int id in new[] { 1, 4, 5, 7, 10, 11 })
-            powerplays.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = id, Charges = 2 });
+        foreach (var charge in charges)
+            powerplays.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = charge.Key, Charges = charge.Value });
         var unlocks = new UnlocksUpdate { CurrentFisheryId = 1, TutorialFinished = true };
         unlocks.RoomTrophies.Add(new UnlocksUpdate.Types.RoomTrophies { RoomId = 1, Trophies = 30 });
         return new InitResponse

@@ -1,5 +1,5 @@
-// Stand-in for the game server's powerplay requests: a use with a charge left (two each, as init
-// gives) spends it and is answered with the use itself and the new charges.
+// Stand-in for the game server's powerplay requests: a use with a charge left spends it and is
+// answered with the use itself and the new charges.
 using System.Collections.Generic;
 using Com.Dorvoro.Mango.Pvp.Messages;
 
@@ -7,10 +7,9 @@ public partial class GameServer
 {
     partial void RegisterPowerplayHandlers()
     {
-        var charges = new Dictionary<int, int>();
         On<PowerplayUse>(r =>
         {
-            int left = charges.GetValueOrDefault(r.PowerplayId, 2);
+            int left = charges.GetValueOrDefault(r.PowerplayId);
             if (left == 0) return Reply();
             charges[r.PowerplayId] = --left;
             var update = new PowerplayUpdate();

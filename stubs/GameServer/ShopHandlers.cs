@@ -1,5 +1,6 @@
 // Stand-in for the game server's shop: today's gear deals with their stock and the powerplay chests;
 // a purchase the player can pay is charged and answered with the player's new state and the shop.
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using Com.Dorvoro.Mango.Pvp.Messages;
@@ -44,13 +45,12 @@ public partial class GameServer
         On<BuyShopChest>(r =>
         {
             Chest chest = shop.PowerplayChests.First(c => c.Id == r.Id);
-            // Charges are told as the init's two plus the chest's.
             var update = new PowerplayUpdate();
             if (!chest.IsOpened)
             {
                 chest.IsOpened = true;
                 foreach (Item item in chest.Items)
-                    update.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = item.ModelId, Charges = 2 + item.Quantity });
+                    update.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = item.ModelId, Charges = charges[item.ModelId] = charges.GetValueOrDefault(item.ModelId) + item.Quantity });
             }
             return Reply(player.Clone(), update, shop.Clone());
         });
