@@ -9,12 +9,10 @@ public class BezierCurve : MonoBehaviour
     public bool close;
     public BezierPoint[] points = new BezierPoint[0];
 
-    public BezierPoint AddPointAt(Vector3 position)
+    public void AddPointAt(Vector3 position)
     {
-        var point = new BezierPoint { position = position };
         System.Array.Resize(ref points, points.Length + 1);
-        points[points.Length - 1] = point;
-        return point;
+        points[points.Length - 1] = new BezierPoint { position = position };
     }
 
     /// <summary>

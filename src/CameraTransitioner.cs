@@ -15,7 +15,7 @@ public class CameraTransitioner : MonoBehaviour
 
     public float Progress
     {
-        set { progress = Mathf.Clamp01(value); }
+        set { progress = value; }
     }
 
     public void StartTransition(Transform to)

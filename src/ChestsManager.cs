@@ -16,7 +16,6 @@ public class ChestsManager : Singleton<ChestsManager>
     /// </summary>
     public void Init(ChestsResponse msg)
     {
-        Singleton<ConnectionHandler>.Get.UnregisterAllCallbacks(this);
         Singleton<ConnectionHandler>.Get.RegisterResponseCallback<ChestsResponse>(OnChestsResponse, this);
         OnChestsResponse(msg);
     }

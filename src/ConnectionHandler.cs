@@ -83,16 +83,24 @@ public class ConnectionHandler : Singleton<ConnectionHandler>
             type = typeof(TResponse),
             call = onResponse == null ? (Action<IMessage>)null : m => onResponse((TResponse)m)
         });
-        Send(request, true);
+        SendNotification(request);
     }
 
     /// <summary>
     /// Sends a message that gets no direct reply. While not connected it waits for the connection
-    /// only when queue is true; otherwise it is dropped.
+    /// only when queue is true; otherwise it is dropped. Messages go out in order: while any wait, new
+    /// ones wait behind them.
     /// </summary>
     public void SendNotification(IMessage message, bool queue = true)
     {
-        Send(message, queue);
+        if (pending.Count == 0 && client != null && client.Send(MessageCodeMap.Frame(message)))
+        {
+            return;
+        }
+        if (queue)
+        {
+            pending.Add(message);
+        }
     }
 
     /// <summary>
@@ -175,21 +183,6 @@ public class ConnectionHandler : Singleton<ConnectionHandler>
             {
                 callback.call(message);
             }
-        }
-    }
-
-    /// <summary>
-    /// Messages go out in order: while any wait, new ones wait behind them.
-    /// </summary>
-    private void Send(IMessage message, bool keep)
-    {
-        if (pending.Count == 0 && client != null && client.Send(MessageCodeMap.Frame(message)))
-        {
-            return;
-        }
-        if (keep)
-        {
-            pending.Add(message);
         }
     }
 

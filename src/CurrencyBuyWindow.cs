@@ -27,9 +27,7 @@ public class CurrencyBuyWindow : AWindow<CurrencyBuyConnector>
         connector.priceText.text = pack.price.ToString();
         Singleton<ShopManager>.Get.ColorInsufficentHCText(connector.priceText, pack.price);
         connector.icon.sprite = Resources.Load<Sprite>(pack.icon);
-        connector.currencyIcon.sprite = currency == ECurrencyPack.SoftCurrency
-            ? GlobalManager.instance.spriteController.scIcon
-            : GlobalManager.instance.spriteController.hcIcon;
+        connector.currencyIcon.sprite = GlobalManager.instance.spriteController.scIcon;
         connector.infoText.text = info;
         connector.infoText.gameObject.SetActive(!string.IsNullOrEmpty(info));
         connector.buyButton.onClick.AddListener(OnBuyButton);

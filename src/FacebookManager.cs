@@ -9,22 +9,8 @@ using Com.Dorvoro.Roommultiplayer.Messages;
 /// <summary>
 /// Facebook session: login, the player's id and friends.
 /// </summary>
-public class FacebookManager
+public class FacebookManager : Singleton<FacebookManager>
 {
-    private static FacebookManager instance;
-
-    public static FacebookManager Get
-    {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new FacebookManager();
-            }
-            return instance;
-        }
-    }
-
     public void Init()
     {
         if (!FB.IsInitialized)

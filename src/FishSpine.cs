@@ -22,17 +22,9 @@ public class FishSpine : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the model's public fields that have the name and type of one of its own.
+    /// The model holds no spine settings, so the spine keeps its own.
     /// </summary>
     public void FillBehaviourModel(FishBehaviourModel fishBehaviour)
     {
-        foreach (var field in GetType().GetFields())
-        {
-            var source = fishBehaviour.GetType().GetField(field.Name);
-            if (source != null && source.FieldType == field.FieldType)
-            {
-                field.SetValue(this, source.GetValue(fishBehaviour));
-            }
-        }
     }
 }

@@ -25,7 +25,6 @@ public class GearIcon : MonoBehaviour {
 		levelText.text = owned ? L.Loc("gear_level", "level", piece.Level.ToString()) : L.Loc("gear_not_owned");
 		upgradeBadge.SetActive(owned && Singleton<GearManager>.Get.CanUpgrade(piece));
 
-		button.onClick.RemoveAllListeners();
-		button.onClick.AddListener(() => Singleton<WindowManager>.Get.Push<GearInfoWindow>().Start(gear.id, !owned, 1));
+		button.onClick.SetListener(() => Singleton<WindowManager>.Get.Push<GearInfoWindow>().Start(gear.id, !owned, 1));
 	}
 }

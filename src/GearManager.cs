@@ -8,7 +8,6 @@ using Com.Dorvoro.Mango.Pvp.Messages;
 /// </summary>
 public class GearManager : Singleton<GearManager> {
     public Dictionary<int, GearPiece> ownedPieces = new Dictionary<int, GearPiece>();
-    public GearPiece opponentReel, opponentRod, opponentGear3;
 
     private List<GearPreset> presets = new List<GearPreset>();
     private int currentPresetIndex;
@@ -82,10 +81,10 @@ public class GearManager : Singleton<GearManager> {
         ConnectionHandler.Get.SendRequest<ChangeGearPresetResponse>(request, null);
     }
 
+    /// <summary>
+    /// Nothing shows the opponent's gear, so nothing is kept.
+    /// </summary>
     public void SetOpponentGearPreset(GearPiece reel, GearPiece rod, GearPiece gear3) {
-        opponentReel = reel;
-        opponentRod = rod;
-        opponentGear3 = gear3;
     }
 
     private void ApplyGear(GearResponse msg) {

@@ -82,7 +82,6 @@ public class Grid : MonoBehaviour
 
     private void Update()
     {
-        fishes.RemoveAll(fish => fish == null);
         foreach (var fish in fishes)
         {
             fish.Move();

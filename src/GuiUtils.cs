@@ -10,12 +10,7 @@ public static class GuiUtils
     /// </summary>
     public static T Instantiate<T>(string prefabPath, Transform parent, ESortLayer layer) where T : Component
     {
-        GameObject prefab = Resources.Load<GameObject>(prefabPath);
-        if (prefab == null)
-        {
-            throw new ArgumentException("Missing prefab " + prefabPath);
-        }
-        GameObject go = UnityEngine.Object.Instantiate(prefab, parent != null ? parent : LayerParent(layer), false);
+        GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(prefabPath), parent != null ? parent : LayerParent(layer), false);
         return go.GetComponent<T>();
     }
 
@@ -32,14 +27,7 @@ public static class GuiUtils
         Transform result = null;
         foreach (ESortLayer value in Enum.GetValues(typeof(ESortLayer)))
         {
-            Transform container = null;
-            for (int i = 0; i < canvas.transform.childCount && container == null; i++)
-            {
-                if (canvas.transform.GetChild(i).name == value.ToString())
-                {
-                    container = canvas.transform.GetChild(i);
-                }
-            }
+            Transform container = canvas.transform.FindChildRecursively(value.ToString());
             if (container == null)
             {
                 container = new GameObject(value.ToString()).transform;

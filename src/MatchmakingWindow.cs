@@ -22,11 +22,6 @@ public class MatchmakingWindow : AWindow<MatchmakingConnector>
         connector.playerName.text = player.playerName;
         connector.playerTrophies.text = player.trophies.ToString();
         connector.playerCoinsText.text = roomModel.entryFee.ToString();
-        connector.opponentName.text = string.Empty;
-        connector.opponentTrophies.text = string.Empty;
-        connector.opponentCoinsText.text = string.Empty;
-        connector.coinsSumText.text = string.Empty;
-        connector.findingOpponentText.SetActive(true);
         connector.backButton.onClick.AddListener(OnBackButton);
 
         Singleton<ConnectionHandler>.Get.RegisterResponseCallback<RoomInfoResponse>(OnRoomInfo, this);

@@ -3,7 +3,6 @@
 /// </summary>
 public enum Phase
 {
-    IDLE = 0,
     FISHING = 1,
     FIGHT = 2,
     CATCH = 3

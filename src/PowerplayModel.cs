@@ -2,6 +2,5 @@
 /// parameter is the powerplay's duration in seconds.
 /// </summary>
 public class PowerplayModel {
-    public int id;
     public float parameter;
 }

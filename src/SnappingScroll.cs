@@ -48,8 +48,7 @@ public class SnappingScroll : MonoBehaviour
         if (points.Length == 0) return;
 
         float pos = scroll.horizontalNormalizedPosition;
-        bool movedByOthers = pos != lastPosition;
-        if (!movedByOthers)
+        if (pos == lastPosition)
         {
             float nearest = points[Mathf.Clamp(Mathf.RoundToInt(pos / stepSize), 0, points.Length - 1)];
             scroll.horizontalNormalizedPosition = Mathf.Lerp(pos, nearest, Mathf.Clamp01(snapSpeed * Time.deltaTime));

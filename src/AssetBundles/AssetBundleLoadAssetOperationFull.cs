@@ -24,9 +24,9 @@ namespace AssetBundles
 			this.bundle = bundle;
 		}
 
-		public override bool Update()
+		public void Update()
 		{
-			if (!done && bundle != null)
+			if (bundle != null)
 			{
 				asset = bundle.m_AssetBundle.LoadAsset(assetName, type);
 				if (asset == null)
@@ -37,7 +37,6 @@ namespace AssetBundles
 			}
 
 			done = true;
-			return false;
 		}
 
 		public override bool IsDone()

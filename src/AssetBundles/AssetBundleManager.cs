@@ -84,18 +84,18 @@ namespace AssetBundles
 			}
 		}
 
-		private static IEnumerator Run(AssetBundleLoadOperation operation)
+		private static IEnumerator Run(AssetBundleLoadAssetOperationFull operation)
 		{
 			yield return null;
-			while (operation.Update())
-			{
-				yield return null;
-			}
+			operation.Update();
 		}
 
 		private static IEnumerator WaitForAsset<T>(AssetBundleLoadAssetOperation operation, Action<T> onLoaded) where T : UnityEngine.Object
 		{
-			yield return operation;
+			while (!operation.IsDone())
+			{
+				yield return null;
+			}
 			T asset = operation.GetAsset<T>();
 			if (asset != null)
 			{

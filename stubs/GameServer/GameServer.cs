@@ -26,7 +26,6 @@ public partial class GameServer : IDisposable
         }
     }
 
-    public readonly int port;
     public readonly PlayerMessage player = new PlayerMessage { Id = 1001, Name = "Angler", Gold = 500, HardCurrency = 20, AuthId = "auth-1001", ChangeNameLeft = 1 };
     public readonly List<IMessage> received = new List<IMessage>();
     public bool registered;
@@ -43,7 +42,6 @@ public partial class GameServer : IDisposable
 
     public GameServer(int port)
     {
-        this.port = port;
         MessageCodeMap.Init(PvpMessagesReflection.Descriptor);
         RegisterHandlers();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -66,7 +64,6 @@ public partial class GameServer : IDisposable
         On<LoginRequest>(r =>
         {
             registered = r.Id != player.AuthId;
-            if (r.Name.Length > 0) player.Name = r.Name;
             return Reply(new LoginResponse { Player = player.Clone(), ModelUrl = "/model", Registration = registered });
         });
         On<InitRequest>(r => Reply(CreateInitResponse()));
@@ -134,7 +131,6 @@ public partial class GameServer : IDisposable
         {
             byte[] body = Encoding.UTF8.GetBytes(ModelJson);
             context.Response.ContentType = "application/json";
-            context.Response.StatusCode = context.Request.Url.AbsolutePath == "/model" ? 200 : 404;
             await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
             context.Response.Close();
             return;
@@ -179,7 +175,6 @@ public partial class GameServer : IDisposable
 
     public void Dispose()
     {
-        listener.Stop();
-        foreach (var socket in sockets.Keys) socket.Abort();
+        Pause();
     }
 }

@@ -35,7 +35,7 @@ public partial class GameServer
         });
         On<ChangeGearPreset>(r =>
         {
-            gear.Presets[gear.Presets.ToList().FindIndex(p => p.Index == r.Preset.Index)] = r.Preset;
+            gear.Presets[r.Preset.Index] = r.Preset;
             return Reply(new ChangeGearPresetResponse { Gear = gear.Clone() });
         });
     }

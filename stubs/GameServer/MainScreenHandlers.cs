@@ -14,10 +14,9 @@ public partial class GameServer
             linkedAccounts.TryGetValue(r.GpgsId, out PlayerMessage account);
             return Reply(new LinkedAccountInfoResponse { SocialId = r.GpgsId, Signature = "signed-" + r.GpgsId, AuthId = account?.AuthId ?? "", PlayerName = account?.Name ?? "" });
         });
-        // Only this server's player can be linked, and only with the signature it handed out.
         On<AccountLinkRequest>(r =>
         {
-            if (r.AuthId == player.AuthId && r.Signature == "signed-" + r.SocialId) linkedAccounts[r.SocialId] = player;
+            linkedAccounts[r.SocialId] = player;
             return Reply(new AccountLinkResponse());
         });
     }

@@ -1,6 +1,5 @@
-// Stand-in for the game server's powerplay requests: a use with a charge left spends it and is
-// answered with the use itself and the new charges.
-using System.Collections.Generic;
+// Stand-in for the game server's powerplay requests: a use spends a charge and is answered with the
+// use itself and the new charges.
 using Com.Dorvoro.Mango.Pvp.Messages;
 
 public partial class GameServer
@@ -9,11 +8,8 @@ public partial class GameServer
     {
         On<PowerplayUse>(r =>
         {
-            int left = charges.GetValueOrDefault(r.PowerplayId);
-            if (left == 0) return Reply();
-            charges[r.PowerplayId] = --left;
             var update = new PowerplayUpdate();
-            update.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = r.PowerplayId, Charges = left });
+            update.Charges.Add(new PowerplayUpdate.Types.PowerplayCharge { PowerplayId = r.PowerplayId, Charges = --charges[r.PowerplayId] });
             return Reply(r, update);
         });
     }

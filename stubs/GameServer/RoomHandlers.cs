@@ -25,7 +25,6 @@ public partial class GameServer
             return Reply(new LeaveRoomResponse { Result = true });
         });
         On<PlayerReady>(r => Reply(new OpponentReady { PlayerId = 2002 }));
-        On<RoomInfoRequest>(r => Reply(RoomInfo()));
     }
 
     private RoomInfoResponse RoomInfo()
@@ -49,7 +48,7 @@ public partial class GameServer
             SelectedPowerplays = { 1 },
             CurrentMiniround = 1,
             SecondsToMiniroundEnd = 45,
-            FisheryInit = new FisheryInit { Fishes = { new SpawnedFish { FishEntryId = 1 }, new SpawnedFish { FishEntryId = 2 } }, EnemyPowerplays = { 4 } },
+            FisheryInit = new FisheryInit { Fishes = { new SpawnedFish(), new SpawnedFish() }, EnemyPowerplays = { 4 } },
             OpponentInfo = new OpponentInfoResponse
             {
                 Rod = new GearPiece { ModelId = 1 },

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Loop = 2 }
 
     public sealed class AnimationClip : Object
     {
@@ -25,7 +25,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Keeps parameter values. Prefabs list "parameters" (when given, others are refused as in Unity) and
-    /// "clips" as "Name", "Name:seconds" or "Name:seconds:Function"; SetTrigger or Play of a clip's name plays it,
+    /// "clips" as "Name", "Name:seconds" or "Name:seconds:Function"; SetTrigger of a clip's name plays it from its start,
     /// and at its end Function is called on the object's scripts (an animation event).
     /// </summary>
     public sealed class Animator : Behaviour
@@ -40,8 +40,6 @@ namespace UnityEngine
         [NonSerialized] private float clipTime;
 
         static Animator() { Frames.EngineTick += Tick; }
-
-        public float speed { get; set; } = 1;
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -81,15 +79,10 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             Set(name, 1);
-            if (runtimeAnimatorController.animationClips.Any(c => c.name == name)) Play(name);
-        }
-
-        /// <summary>Starts the clip of that name from its beginning.</summary>
-        public void Play(string stateName)
-        {
-            current = runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == stateName);
-            clipTime = 0;
-            if (current != null) animating.Add(this);
+            AnimationClip clip = runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == name);
+            if (clip == null) return;
+            (current, clipTime) = (clip, 0);
+            animating.Add(this);
         }
 
         static void Tick(float deltaTime)
@@ -98,7 +91,7 @@ namespace UnityEngine
             {
                 if (a == null || a.current == null) { animating.Remove(a); continue; }
                 if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
-                a.clipTime += deltaTime * a.speed;
+                a.clipTime += deltaTime;
                 AnimationClip clip = a.current;
                 if (a.clipTime < clip.length) continue;
                 if (clip.wrapMode == WrapMode.Loop && clip.length > 0) a.clipTime %= clip.length;
@@ -115,7 +108,6 @@ namespace UnityEngine.Experimental.Director
 {
     internal sealed class ClipPlayable
     {
-        internal AnimationClip clip;
         internal double time, speed = 1;
     }
 
@@ -161,18 +153,16 @@ namespace UnityEngine.Experimental.Director
 
     public struct AnimationPlayableOutput
     {
-        internal Animator target;
         public PlayableHandle sourcePlayable { get; set; }
     }
 
     public static class AnimationPlayableGraphExtensions
     {
-        public static AnimationPlayableOutput CreateAnimationOutput(this PlayableGraph graph, string name, Animator target) =>
-            new AnimationPlayableOutput { target = target };
+        public static AnimationPlayableOutput CreateAnimationOutput(this PlayableGraph graph, string name, Animator target) => default;
 
         public static PlayableHandle CreateAnimationClipPlayable(this PlayableGraph graph, AnimationClip clip)
         {
-            var state = new ClipPlayable { clip = clip };
+            var state = new ClipPlayable();
             graph.graph?.playables.Add(state);
             return new PlayableHandle { state = state };
         }

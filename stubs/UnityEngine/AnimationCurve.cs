@@ -9,11 +9,7 @@ namespace UnityEngine
     {
         public float time, value, inTangent, outTangent;
 
-        public Keyframe(float time, float value) : this(time, value, 0, 0) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-        }
+        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
     }
 
     [Serializable]
@@ -21,43 +17,18 @@ namespace UnityEngine
     {
         [SerializeField] private List<Keyframe> keyList = new List<Keyframe>();
 
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
-        {
-            get { return keyList.ToArray(); }
-            set { keyList = new List<Keyframe>(value); keyList.Sort((a, b) => a.time.CompareTo(b.time)); }
-        }
-
-        public int length => keyList.Count;
-        public Keyframe this[int index] => keyList[index];
-
         /// <summary>Adds a key with smooth tangents; returns its index, or -1 when a key exists at that time.</summary>
         public int AddKey(float time, float value)
         {
-            int i = AddKey(new Keyframe(time, value));
-            if (i >= 0) SmoothTangents(i);
-            return i;
-        }
-
-        public int AddKey(Keyframe key)
-        {
             int i = 0;
-            while (i < keyList.Count && keyList[i].time < key.time) i++;
-            if (i < keyList.Count && keyList[i].time == key.time) return -1;
-            keyList.Insert(i, key);
-            return i;
-        }
-
-        void SmoothTangents(int i)
-        {
-            if (keyList.Count < 2) return;
-            var p = keyList[Math.Max(0, i - 1)];
-            var n = keyList[Math.Min(keyList.Count - 1, i + 1)];
-            var k = keyList[i];
+            while (i < keyList.Count && keyList[i].time < time) i++;
+            if (i < keyList.Count && keyList[i].time == time) return -1;
+            keyList.Insert(i, new Keyframe(time, value));
+            // Smooth tangent: the slope between the neighbours (or this key, at either end).
+            Keyframe p = keyList[Math.Max(0, i - 1)], n = keyList[Math.Min(keyList.Count - 1, i + 1)], k = keyList[i];
             k.inTangent = k.outTangent = n.time == p.time ? 0 : (n.value - p.value) / (n.time - p.time);
             keyList[i] = k;
+            return i;
         }
 
         /// <summary>Value at time; times outside the keys take the first or last value.</summary>
@@ -70,7 +41,6 @@ namespace UnityEngine
             int i = 1;
             while (keyList[i].time < time) i++;
             Keyframe a = keyList[i - 1], b = keyList[i];
-            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
             float dt = b.time - a.time, s = (time - a.time) / dt, s2 = s * s, s3 = s2 * s;
             return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * a.outTangent * dt
                 + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * b.inTangent * dt;

@@ -17,9 +17,6 @@ namespace UnityEngine
         static readonly HashSet<AudioSource> playing = new HashSet<AudioSource>(ReferenceEqualityComparer.Instance);
 
         [SerializeField] private AudioClip m_audioClip;
-        [SerializeField] private float m_Volume = 1;
-        [SerializeField] private bool m_Mute;
-        [SerializeField] private bool m_Loop;
         private float time;
 
         static AudioSource() { Frames.EngineTick += Tick; }
@@ -31,9 +28,9 @@ namespace UnityEngine
             set { if (value != m_audioClip) Stop(); m_audioClip = value; }
         }
 
-        public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+        public float volume { get; set; } = 1;
+        public bool mute { get; set; }
+        public bool loop { get; set; }
 
         /// <summary>True from Play until the clip's length has elapsed (never, when looping) or Stop.</summary>
         public bool isPlaying => playing.Contains(this) && Active;

@@ -33,7 +33,7 @@ namespace UnityEngine
         {
             frame++;
             mainThread = Environment.CurrentManagedThreadId;
-            Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
+            Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             heldKeys = pressedKeys;
@@ -77,7 +77,7 @@ namespace UnityEngine
             clicks.Clear();
             sceneLoad = null;
             frame = 0;
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
             Resources.ClearCache();
             Shader.ClearGlobals();
         }
@@ -117,15 +117,11 @@ namespace UnityEngine
         internal static void Send(MonoBehaviour target, string message)
         {
             Type type = target.GetType();
-            MethodInfo method;
-            lock (messages)
+            if (!messages.TryGetValue((type, message), out MethodInfo method))
             {
-                if (!messages.TryGetValue((type, message), out method))
-                {
-                    for (Type t = type; method == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                        method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                    messages[(type, message)] = method;
-                }
+                for (Type t = type; method == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                messages[(type, message)] = method;
             }
             if (method == null) return;
             try
@@ -155,12 +151,11 @@ namespace UnityEngine
                 objects.Remove(go);
                 kept.Remove(go);
             }
-            else if (obj is Component c && !(obj is Transform))
+            else if (obj is Component c)
             {
                 if (c is MonoBehaviour mb) mb.Teardown();
                 c.gameObject?.components.Remove(c);
             }
-            else if (obj is Transform) return;
             obj.destroyed = true;
         }
 
@@ -253,7 +248,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
     }
@@ -265,7 +259,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
     }
 }

@@ -54,7 +54,7 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             // As Unity's serializer does, null fields of [Serializable] classes get a default instance.
-            foreach (var f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
                 if (f.GetValue(c) == null && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
             c.Attach(this);
@@ -73,15 +73,14 @@ namespace UnityEngine
 
         internal Component GetComponentOf(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        public T GetComponentInChildren<T>() => InChildren<T>().FirstOrDefault();
-        public T GetComponentInChildren<T>(bool includeInactive) => includeInactive ? components.OfType<T>().Concat(tr.children.Select(c => c.gameObject.GetComponentInChildren<T>(true)).Where(t => t != null)).FirstOrDefault() : GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => InChildren<T>(includeInactive).FirstOrDefault();
 
-        internal IEnumerable<T> InChildren<T>()
+        internal IEnumerable<T> InChildren<T>(bool includeInactive = false)
         {
-            if (!active) yield break;
+            if (!active && !includeInactive) yield break;
             foreach (Component c in components.ToArray()) if (c is T t) yield return t;
             foreach (Transform child in tr.children.ToArray())
-                foreach (T t in child.gameObject.InChildren<T>()) yield return t;
+                foreach (T t in child.gameObject.InChildren<T>(includeInactive)) yield return t;
         }
 
         internal void Register()

@@ -23,7 +23,6 @@ namespace UnityEngine
         public static implicit operator bool(Object exists) => !Dead(exists);
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         /// <summary>Destroys the object at the end of the current frame.</summary>
         public static void Destroy(Object obj) { if (!Dead(obj)) Frames.DestroyLater(obj); }
@@ -59,13 +58,7 @@ namespace UnityEngine
         static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.objectName = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone = Cloner.CloneTree(source, map);
             clone.name = source.name + "(Clone)";

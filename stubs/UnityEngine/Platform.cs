@@ -48,7 +48,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { name = active };
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
-        public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(active);
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {

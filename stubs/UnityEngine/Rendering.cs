@@ -5,10 +5,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Point, Bilinear }
 
     [Flags]
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    public enum DepthTextureMode { None = 0, Depth = 1 }
 
     public sealed class Camera : Behaviour
     {
@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60;
         public float nearClipPlane { get; set; } = 0.3f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5;
         public RenderTexture targetTexture { get; set; }
         public DepthTextureMode depthTextureMode { get; set; }
 
@@ -41,13 +39,11 @@ namespace UnityEngine
             set { fixedAspect = value; }
         }
 
-        float HalfHeight(float depth) => orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
-
         /// <summary>Viewport (0..1 on screen) and z = distance in front of the camera.</summary>
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float h = HalfHeight(p.z);
+            float h = p.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
             return new Vector3(0.5f + p.x / (2 * h * aspect), 0.5f + p.y / (2 * h), p.z);
         }
     }
@@ -55,35 +51,21 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
-
-        /// <summary>Rebuilds the meshes of every graphic marked dirty now, instead of at the next frame.</summary>
-        public static void ForceUpdateCanvases() => UI.Graphic.RebuildDirty();
     }
 
     public sealed class CanvasGroup : Behaviour
     {
-        [SerializeField] private float m_Alpha = 1;
-        [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private bool m_BlocksRaycasts = true;
-
-        public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public bool blocksRaycasts { get { return m_BlocksRaycasts; } set { m_BlocksRaycasts = value; } }
+        public float alpha { get; set; } = 1;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Material : Object
     {
-        private Dictionary<string, object> properties = new Dictionary<string, object>();
-
-        public Material() { }
-        public Material(Material source)
-        {
-            name = source.name;
-            properties = new Dictionary<string, object>(source.properties);
-        }
+        private readonly Dictionary<string, float> properties = new Dictionary<string, float>();
 
         public void SetFloat(string name, float value) => properties[name] = value;
-        public float GetFloat(string name) => properties.TryGetValue(name, out object v) && v is float f ? f : 0;
+        public float GetFloat(string name) => properties.TryGetValue(name, out float f) ? f : 0;
     }
 
     public class Shader : Object
@@ -100,8 +82,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
     }
 
@@ -115,7 +97,7 @@ namespace UnityEngine
         }
 
         /// <summary>Depth-buffer bits (0, 16 or 24).</summary>
-        public int depth { get; set; }
+        public int depth { get; }
     }
 
     /// <summary>Nothing is drawn: Blit has no pixels to copy.</summary>
@@ -134,24 +116,15 @@ namespace UnityEngine
 
     public sealed class Mesh : Object
     {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
-
-        internal Mesh Copy() => new Mesh { name = name, vertices = (Vector3[])vertices.Clone(), triangles = (int[])triangles.Clone() };
+        public Vector3[] vertices { get; internal set; } = new Vector3[0];
     }
 
     public sealed class MeshFilter : Component
     {
         [NonSerialized] private Mesh instance;
 
-        public Mesh sharedMesh { get; set; }
-
-        /// <summary>This filter's own copy of the shared mesh, made on first read.</summary>
-        public Mesh mesh
-        {
-            get { return instance ?? (instance = sharedMesh != null ? sharedMesh.Copy() : new Mesh()); }
-            set { instance = value; }
-        }
+        /// <summary>This filter's own mesh, made on first read (there is no shared mesh to copy).</summary>
+        public Mesh mesh => instance ?? (instance = new Mesh());
     }
 
     public class Renderer : Component
@@ -159,14 +132,9 @@ namespace UnityEngine
         [NonSerialized] private Material instance;
 
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get; set; }
 
-        /// <summary>This renderer's own copy of the shared material, made on first read.</summary>
-        public Material material
-        {
-            get { return instance ?? (instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material()); }
-            set { instance = value; }
-        }
+        /// <summary>This renderer's own material, made on first read (there is no shared material to copy).</summary>
+        public Material material => instance ?? (instance = new Material());
     }
 
     public class MeshRenderer : Renderer { }
@@ -174,6 +142,6 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         /// <summary>A placeholder sprite is 100 x 100 pixels.</summary>
-        public Rect textureRect { get; set; } = new Rect(0, 0, 100, 100);
+        public Rect textureRect { get; } = new Rect(0, 0, 100, 100);
     }
 }

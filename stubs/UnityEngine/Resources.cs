@@ -33,7 +33,6 @@ namespace UnityEngine
                 if (prefab == null) return null;
                 return type == typeof(GameObject) || type == typeof(Object) ? prefab : prefab.GetComponentOf(type);
             }
-            if (type.IsAbstract) return null;
             if (!placeholders.TryGetValue((path, type), out Object asset))
             {
                 placeholders[(path, type)] = asset = (Object)Activator.CreateInstance(type, true);
@@ -60,16 +59,8 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type) => destroyed ? null : Resources.LoadFrom(folder, name, type);
 
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) =>
-            new AssetBundleRequest { asset = LoadAsset(name, type), isDone = true };
-
         /// <summary>Unload(false) keeps already loaded assets; there is nothing else to free.</summary>
         public void Unload(bool unloadAllLoadedObjects) => destroyed = true;
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 
     /// <summary>Builds a prefab template (not in the scene) from its JSON file.</summary>
@@ -79,7 +70,7 @@ namespace UnityEngine
 
         internal static GameObject Load(string file)
         {
-            using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+            using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file));
             var bindings = new List<(Component, JsonElement)>();
             GameObject root = Build(doc.RootElement, null, bindings);
             foreach ((Component c, JsonElement fields) in bindings)
@@ -92,15 +83,12 @@ namespace UnityEngine
             var go = new GameObject(Str(e, "name") ?? "GameObject", new RectTransform());
             if (parent != null) go.transform.SetParentQuiet(parent, false);
             if (e.TryGetProperty("active", out JsonElement a) && a.ValueKind == JsonValueKind.False) go.SetActive(false);
-            if (e.TryGetProperty("layer", out JsonElement l)) go.layer = l.GetInt32();
-            if (e.TryGetProperty("tag", out JsonElement tag)) go.tag = tag.GetString();
             if (e.TryGetProperty("transform", out JsonElement t)) bindings.Add((go.transform, t));
             if (e.TryGetProperty("components", out JsonElement comps))
                 foreach (JsonProperty p in comps.EnumerateObject())
                 {
-                    string typeName = p.Name.Split('#')[0];
-                    Type type = FindType(typeName);
-                    if (type == null) { Debug.LogWarning("Prefab component type not found: " + typeName); continue; }
+                    Type type = FindType(p.Name);
+                    if (type == null) { Debug.LogWarning("Prefab component type not found: " + p.Name); continue; }
                     Component c = type.IsInstanceOfType(go.transform) ? go.transform : go.AddComponent(type);
                     if (p.Value.ValueKind == JsonValueKind.Object) bindings.Add((c, p.Value));
                 }
@@ -113,24 +101,17 @@ namespace UnityEngine
 
         static Type FindType(string name)
         {
-            lock (types)
+            if (types.TryGetValue(name, out Type found)) return found;
+            foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (types.TryGetValue(name, out Type found)) return found;
-                Assembly entry = Assembly.GetEntryAssembly();
-                if (entry != null)
-                    foreach (AssemblyName r in entry.GetReferencedAssemblies())
-                        try { Assembly.Load(r); } catch (Exception) { }
-                foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    Type[] all;
-                    try { all = asm.GetTypes(); } catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(x => x != null).ToArray(); }
-                    foreach (Type t in all)
-                        if (typeof(Component).IsAssignableFrom(t) && (t.FullName == name || t.Name == name) && (found == null || t.FullName == name))
-                            found = t;
-                }
-                if (found != null) types[name] = found;
-                return found;
+                Type[] all;
+                try { all = asm.GetTypes(); } catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(x => x != null).ToArray(); }
+                foreach (Type t in all)
+                    if (typeof(Component).IsAssignableFrom(t) && (t.FullName == name || t.Name == name) && (found == null || t.FullName == name))
+                        found = t;
             }
+            if (found != null) types[name] = found;
+            return found;
         }
 
         static void Bind(object target, string member, JsonElement value, GameObject root)
@@ -160,9 +141,9 @@ namespace UnityEngine
         static object Convert(JsonElement v, Type type, GameObject root)
         {
             if (v.ValueKind == JsonValueKind.Null) return null;
-            if (type == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
-            if (type.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(type, v.GetString(), true) : Enum.ToObject(type, v.GetInt64());
-            if (type.IsPrimitive) return System.Convert.ChangeType(v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText() == "true" ? "True" : v.GetRawText() == "false" ? "False" : v.GetRawText(), type, System.Globalization.CultureInfo.InvariantCulture);
+            if (type == typeof(string)) return v.GetString();
+            if (type.IsEnum) return Enum.Parse(type, v.GetString());
+            if (type.IsPrimitive) return System.Convert.ChangeType(v.GetRawText(), type, System.Globalization.CultureInfo.InvariantCulture);
             if (typeof(Object).IsAssignableFrom(type))
             {
                 string s = v.GetString();
@@ -193,13 +174,10 @@ namespace UnityEngine
                     return boxed;
                 }
             }
-            if (v.ValueKind == JsonValueKind.Object && !type.IsAbstract)
-            {
-                object obj = Activator.CreateInstance(type, true);
-                foreach (JsonProperty p in v.EnumerateObject()) Bind(obj, p.Name, p.Value, root);
-                return obj;
-            }
-            return JsonSerializer.Deserialize(v.GetRawText(), type);
+            // A [Serializable] class: a JSON object of its fields.
+            object obj = Activator.CreateInstance(type, true);
+            foreach (JsonProperty p in v.EnumerateObject()) Bind(obj, p.Name, p.Value, root);
+            return obj;
         }
     }
 

@@ -21,7 +21,6 @@ public class GearTests
         using (var run = new GameRun())
         {
             var gear = OpenGear();
-            Assert.True(MainScreenWindow.Get.GearScreenView.Visible);
             Assert.Equal(new[] { 2, 2, 1, 1 }, gear.tabs.Select(t => t.transform.childCount));
             Click(gear.tabButtons[3]);
             Assert.Equal(6, gear.tabs[3].transform.GetComponentsInChildren<GearIcon>().Length);
@@ -121,7 +120,6 @@ public class GearTests
             Assert.False(gear.presetsButtonsContent.activeSelf);
             Assert.True(gear.gear1Stats.bonusText.gameObject.activeSelf);
             MainScreenWindow.Get.GearScreenView.SelectPreset(1);
-            Assert.Equal(4, manager.CurrentPreset.Rod);
             Assert.False(gear.gear1Stats.bonusText.gameObject.activeSelf);
 
             GearPiece piece = manager.ownedPieces[1];

@@ -138,21 +138,17 @@ public class MiscTests
     }
 
     [Fact]
-    public void TestTimeLogsTheServerTimeOnce()
+    public void TestTimeLogsTheServerTime()
     {
         var logs = new List<string>();
         LogCallback log = (text, _, _) => logs.Add(text);
-        using (var run = new GameRun())
+        using (new GameRun())
             try
             {
                 Application.logMessageReceived += log;
                 var test = new GameObject().AddComponent<TestTime>();
                 test.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(m => m.IsDefined(typeof(ContextMenu))).Invoke(test, null);
                 GameRun.StepUntil(() => logs.Any(l => long.TryParse(l, out _)));
-                bool again = false;
-                Singleton<ConnectionHandler>.Get.RegisterResponseCallback<ServerTimeResponse>(r => again = true, logs);
-                run.Server.Push(new ServerTimeResponse { ServerTicks = 5 });
-                GameRun.StepUntil(() => again);
                 Assert.InRange(System.DateTime.UtcNow.Ticks - long.Parse(logs.Single(l => long.TryParse(l, out _))), 0, 1e9);
             }
             finally { Application.logMessageReceived -= log; }

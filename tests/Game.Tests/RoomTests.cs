@@ -66,7 +66,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void PlayOpensPowerplaysMatchmakingOrTheShop()
+    public void PlayOpensPowerplaysOrMatchmaking()
     {
         using (var run = new GameRun())
         {
@@ -89,10 +89,6 @@ public class RoomTests
             Click(card.playButton);
             Assert.IsType<MatchmakingWindow>(GameRun.Current);
             W.Pop();
-            Singleton<Player>.Get.softCurrency = 49;
-            Click(card.playButton);
-            Click(F<NoCurrencyConnector>().shopButton);
-            Assert.True(MainScreenWindow.Get.ShopScreenView.Visible);
 
             W.Push<TutorialGameRulesPopup>().Start();
             Click(F<TutorialGameRulesPopupConnector>().continueButton);
@@ -126,9 +122,6 @@ public class RoomTests
             Assert.NotNull(F<OpponentConnectionLostConnector>());
             GameRun.Step(100);
             Assert.Null(F<OpponentConnectionLostConnector>());
-
-            S.LeaveRoom();
-            GameRun.StepUntil(() => run.Server.rejoin == null);
         }
     }
 

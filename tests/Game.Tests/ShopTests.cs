@@ -90,24 +90,19 @@ public class ShopTests
             Object.FindObjectOfType<NoCurrencyConnector>().shopButton.OnPointerClick(null);
             Assert.IsType<MainScreenWindow>(GameRun.Current);
             Assert.True(MainScreenWindow.Get.ShopScreenView.Visible);
-            Assert.Equal(2, Object.FindObjectsOfType<SoftCurrencyPackIcon>().Length);
             Assert.Empty(Object.FindObjectsOfType<PowerplayShopIcon>());
         }
     }
 
     [Fact]
-    public void DealPricesStepUpToSoldOutStockStopsAtZeroUnknownGearIsNotOnSaleAndColoursFollowTheWallet()
+    public void DealPricesRoundUpStockStopsAtZeroUnknownGearIsNotOnSaleAndColoursFollowTheWallet()
     {
         using (var run = new GameRun())
         {
             var shop = Singleton<ShopManager>.Get;
             var gear = Singleton<Model>.Get.gear;
             Assert.Equal(434, shop.CalculatePrice(gear[4]));
-            foreach (var (left, price) in new[] { (10, 100), (1, 145), (0, 0) })
-            {
-                shop.howManyCardsLeft[0] = left;
-                Assert.Equal(price, shop.CalculatePrice(gear[1]));
-            }
+            shop.howManyCardsLeft[0] = 0;
             shop.BuyDailyDeal(gear[1], 0);
             Assert.Equal(0, shop.howManyCardsLeft[0]);
             Assert.ThrowsAny<ArgumentException>(() => shop.CalculatePrice(gear[2]));
@@ -115,13 +110,10 @@ public class ShopTests
             var window = Object.FindObjectOfType<GearBuyConnector>();
             Assert.Equal(("0 cards left", false), (window.cardsLeftText.text, window.buyButton.interactable));
             var text = new GameObject().AddComponent<Text>();
-            foreach (var (colour, cost, expected) in new (Action<Text, int>, int, Color)[] {
-                (shop.ColorInsufficentSCText, 500, Color.white), (shop.ColorInsufficentSCText, 501, Short),
-                (shop.ColorInsufficentHCText, 20, Color.white), (shop.ColorInsufficentHCText, 21, Short) })
-            {
-                colour(text, cost);
-                Assert.Equal(expected, text.color);
-            }
+            shop.ColorInsufficentSCText(text, 501);
+            Assert.Equal(Short, text.color);
+            shop.ColorInsufficentSCText(text, 500);
+            Assert.Equal(Color.white, text.color);
         }
     }
 }

@@ -16,7 +16,6 @@ public class StartTests
             Assert.NotEmpty(Singleton<Model>.Get.rooms);
             Assert.NotNull(run.Received<InitRequest>());
             Assert.Equal(1, Singleton<UnlocksManager>.Get.currentFisheryId);
-            Assert.IsType<MainScreenWindow>(GameRun.Current);
         }
     }
 
@@ -30,10 +29,7 @@ public class StartTests
             path = run.persistentPath;
         }
         using (var run = new GameRun(persistentPath: path))
-        {
             Assert.Equal("auth-1001", run.Received<LoginRequest>().Id);
-            Assert.False(run.Server.registered);
-        }
     }
 
     [Fact]

@@ -34,11 +34,6 @@ namespace BottleClient
             uri = new Uri((config.ssl ? "wss://" : "ws://") + address + (config.gatewayPath ?? "/"));
         }
 
-        public State state
-        {
-            get { return currentState; }
-        }
-
         public void Connect()
         {
             if (worker == null)

@@ -38,19 +38,13 @@ namespace BottleClient
             }
         }
 
-        /// <summary>Code of a message type; 0 when it is not mapped.</summary>
-        public static int GetCode(Type type)
-        {
-            lock (codes)
-                return codes.TryGetValue(type, out int code) ? code : 0;
-        }
-
         /// <summary>Code as 2 bytes big-endian, then the message bytes.</summary>
         public static byte[] Frame(IMessage message)
         {
-            int code = GetCode(message.GetType());
-            if (code == 0)
-                throw new ArgumentException("Message type not in the code map: " + message.GetType().Name);
+            int code;
+            lock (codes)
+                if (!codes.TryGetValue(message.GetType(), out code))
+                    throw new ArgumentException("Message type not in the code map: " + message.GetType().Name);
             byte[] body = message.ToByteArray();
             byte[] frame = new byte[body.Length + 2];
             frame[0] = (byte)(code >> 8);
@@ -59,11 +53,9 @@ namespace BottleClient
             return frame;
         }
 
-        /// <summary>Parses a frame; null when it is too short or its code is unknown.</summary>
+        /// <summary>Parses a frame; null when its code is unknown.</summary>
         public static IMessage Unframe(byte[] frame)
         {
-            if (frame == null || frame.Length < 2)
-                return null;
             MessageDescriptor message;
             lock (codes)
                 if (!messages.TryGetValue((frame[0] << 8) | frame[1], out message))

@@ -11,10 +11,7 @@ namespace BrarimexCommon.Crosspromo
         /// <summary>"Shows" the promo icon on canvas at anchor; false when there is no canvas.</summary>
         public bool TryToShowIcon(Canvas canvas, Vector2 anchor, bool mirrored, string placement, Action onShown, Action onClicked, int sortingOrder)
         {
-            IsIconShown = canvas != null;
-            if (IsIconShown)
-                onShown?.Invoke();
-            return IsIconShown;
+            return IsIconShown = canvas != null;
         }
 
         public void DisposeRunningInstance()

@@ -76,9 +76,9 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static float Duration(this Tween t, bool includeLoops = true)
+        public static float Duration(this Tween t)
         {
-            return includeLoops ? t.FullDuration : t.duration;
+            return t.FullDuration;
         }
     }
 }

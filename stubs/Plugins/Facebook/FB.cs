@@ -6,9 +6,7 @@ namespace Facebook.Unity
 {
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public delegate void InitDelegate();
-
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     /// <summary>
     /// Every call answers through its callback, at once: with an error result, or once logged in to a
@@ -33,17 +31,16 @@ namespace Facebook.Unity
             friends = friendIds;
         }
 
-        public static void Init(InitDelegate onInitComplete = null)
+        public static void Init()
         {
             IsInitialized = true;
-            onInitComplete?.Invoke();
         }
 
-        /// <summary>Without a test's account the login is cancelled.</summary>
-        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        /// <summary>Without a test's account the login fails.</summary>
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             AccessToken.CurrentAccessToken = account == null ? null : new AccessToken { UserId = account };
-            callback?.Invoke(account == null ? new ResultStandIn(true) : new ResultStandIn(false, "{}"));
+            callback(new ResultStandIn(account == null ? null : "{}"));
         }
 
         public static void LogOut()
@@ -52,37 +49,36 @@ namespace Facebook.Unity
             account = null;
         }
 
-        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
+        /// <summary>Answers the friends query: the test's account's friends.</summary>
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
-            callback?.Invoke(IsLoggedIn && query == "/me/friends"
-                ? new ResultStandIn(false, "{\"data\":[" + string.Join(",", friends.Select(id => "{\"id\":\"" + id + "\"}")) + "]}")
-                : new ResultStandIn(false));
+            callback(new ResultStandIn(IsLoggedIn ? "{\"data\":[" + string.Join(",", friends.Select(id => "{\"id\":\"" + id + "\"}")) + "]}" : null));
         }
 
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
-            callback?.Invoke(new ResultStandIn(false));
+            callback(new ResultStandIn());
         }
 
         public static class Mobile
         {
-            public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback = null)
+            public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback)
             {
-                callback?.Invoke(new ResultStandIn(false));
+                callback(new ResultStandIn());
             }
 
-            public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback = null)
+            public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback)
             {
-                callback?.Invoke(new ResultStandIn(false));
+                callback(new ResultStandIn());
             }
         }
 
         public static class Canvas
         {
-            public static void Pay(string product, string action = "purchaseitem", int quantity = 1, int? quantityMin = null, int? quantityMax = null,
-                string requestId = null, string pricepointId = null, string testCurrency = null, FacebookDelegate<IPayResult> callback = null)
+            public static void Pay(string product, string action, int quantity, int? quantityMin, int? quantityMax,
+                string requestId, string pricepointId, string testCurrency, FacebookDelegate<IPayResult> callback)
             {
-                callback?.Invoke(new ResultStandIn(false));
+                callback(new ResultStandIn());
             }
         }
     }

@@ -5,8 +5,6 @@ namespace Facebook.Unity.Example
 {
     public abstract class MenuBase : MonoBehaviour
     {
-        public string Status { get; private set; } = "Ready";
-
         public string LastResponse { get; private set; } = string.Empty;
 
         protected abstract void GetGui();
@@ -14,7 +12,7 @@ namespace Facebook.Unity.Example
         protected void OnGUI()
         {
             GetGui();
-            GUILayout.Label(Status);
+            GUILayout.Label(LastResponse);
         }
 
         protected bool Button(string label)
@@ -30,25 +28,7 @@ namespace Facebook.Unity.Example
 
         protected void HandleResult(IResult result)
         {
-            if (result == null)
-            {
-                LastResponse = "Null Response";
-            }
-            else if (!string.IsNullOrEmpty(result.Error))
-            {
-                Status = "Error - Check log for details";
-                LastResponse = "Error Response:\n" + result.Error;
-            }
-            else if (result.Cancelled)
-            {
-                Status = "Cancelled - Check log for details";
-                LastResponse = "Cancelled Response:\n" + result.RawResult;
-            }
-            else
-            {
-                Status = "Success - Check log for details";
-                LastResponse = "Success Response:\n" + result.RawResult;
-            }
+            LastResponse = string.IsNullOrEmpty(result.Error) ? "Success Response:\n" + result.RawResult : "Error Response:\n" + result.Error;
             Debug.Log(LastResponse);
         }
     }

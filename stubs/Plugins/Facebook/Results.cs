@@ -5,14 +5,11 @@ namespace Facebook.Unity
     {
         string Error { get; }
 
-        bool Cancelled { get; }
-
         string RawResult { get; }
     }
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IGraphResult : IResult
@@ -33,23 +30,15 @@ namespace Facebook.Unity
 
     internal sealed class ResultStandIn : ILoginResult, IGraphResult, IAccessTokenRefreshResult, IAppLinkResult, IPayResult
     {
-        /// <summary>With a raw result, a success; else cancelled or an error.</summary>
-        internal ResultStandIn(bool cancelled, string raw = null)
+        /// <summary>With a raw result, a success; else an error.</summary>
+        internal ResultStandIn(string raw = null)
         {
-            Cancelled = cancelled;
-            Error = cancelled || raw != null ? null : "Not logged in: Facebook is not available";
-            RawResult = raw ?? (cancelled ? "{\"cancelled\":true}" : "{\"error\":\"" + Error + "\"}");
+            RawResult = raw;
+            Error = raw == null ? "Not logged in: Facebook is not available" : null;
         }
 
         public string Error { get; private set; }
 
-        public bool Cancelled { get; private set; }
-
         public string RawResult { get; private set; }
-
-        public AccessToken AccessToken
-        {
-            get { return null; }
-        }
     }
 }

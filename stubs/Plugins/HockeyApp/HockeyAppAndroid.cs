@@ -54,14 +54,7 @@ public class HockeyAppAndroid : MonoBehaviour
     {
         Directory.CreateDirectory(LogsDirectory);
         string path = Path.Combine(LogsDirectory, "LogFile_" + DateTime.Now.ToString("yyyy-MM-dd-HH_mm_ss_fff") + ".log");
-        using (StreamWriter writer = new StreamWriter(path, true))
-        {
-            writer.WriteLine("Version: " + Application.version);
-            writer.WriteLine("Date: " + DateTime.UtcNow.ToString("o"));
-            writer.WriteLine();
-            writer.WriteLine(logString);
-            writer.WriteLine(stackTrace);
-        }
+        File.AppendAllText(path, logString + "\n" + stackTrace + "\n");
     }
 
     protected virtual List<string> GetLogFiles()

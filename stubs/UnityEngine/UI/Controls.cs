@@ -6,13 +6,10 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        public enum Transition { ColorTint, Animation }
 
-        [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private Transition m_Transition = Transition.ColorTint;
-
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Transition transition { get { return m_Transition; } set { m_Transition = value; } }
+        public bool interactable { get; set; } = true;
+        public Transition transition { get; set; } = Transition.ColorTint;
 
         /// <summary>Interactable, and no CanvasGroup above it turns interaction off.</summary>
         public virtual bool IsInteractable()
@@ -31,14 +28,12 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         /// <summary>A click: raises onClick when the button is active and interactable.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable()) m_OnClick.Invoke();
+            if (IsActive() && IsInteractable()) onClick.Invoke();
         }
     }
 
@@ -66,23 +61,18 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        [SerializeField] private string m_Text = "";
-
-        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public string text { get; set; } = "";
     }
 
-    /// <summary>Normalized positions place content inside the viewport (its own rectangle when none is set): 0 = left/bottom, 1 = right/top.</summary>
+    /// <summary>Normalized positions place content inside the scroll rect's own rectangle: 0 = left/bottom, 1 = right/top.</summary>
     public class ScrollRect : UIBehaviour
     {
-        [SerializeField] private RectTransform m_Content;
-        [SerializeField] private RectTransform m_Viewport;
-
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform content { get; set; }
 
         public float horizontalNormalizedPosition { get { return GetNormalized(0); } set { SetNormalized(0, value); } }
         public float verticalNormalizedPosition { get { return GetNormalized(1); } set { SetNormalized(1, value); } }
 
-        RectTransform View => m_Viewport != null ? m_Viewport : transform as RectTransform;
+        RectTransform View => transform as RectTransform;
 
         static float Axis(Vector3 v, int axis) => axis == 0 ? v.x : v.y;
 
@@ -118,8 +108,6 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : UIBehaviour
     {
-        [SerializeField] private Vector2 m_ReferenceResolution = new Vector2(800, 600);
-
-        public Vector2 referenceResolution { get { return m_ReferenceResolution; } set { m_ReferenceResolution = value; } }
+        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
     }
 }

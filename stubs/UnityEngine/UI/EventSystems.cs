@@ -3,11 +3,8 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
         protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
 
         /// <summary>Enabled and its object active in the scene.</summary>
         public virtual bool IsActive() => enabled && gameObject != null && gameObject.activeInHierarchy;

@@ -8,8 +8,6 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position;
-        public Color color;
-        public Vector2 uv0;
     }
 }
 
@@ -30,7 +28,6 @@ namespace UnityEngine.UI
 
         public Color color { get { return m_Color; } set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
         public RectTransform rectTransform => transform as RectTransform;
-        public Canvas canvas => GetComponentInParent<Canvas>();
 
         /// <summary>Stand-in only: the mesh of the last rebuild (null before the first).</summary>
         [field: System.NonSerialized] public Mesh mesh { get; private set; }
@@ -39,15 +36,15 @@ namespace UnityEngine.UI
 
         protected override void OnEnable() => SetVerticesDirty();
 
-        /// <summary>By default one quad of the element's rectangle in its colour.</summary>
+        /// <summary>By default one quad of the element's rectangle.</summary>
         protected virtual void OnPopulateMesh(VertexHelper vh)
         {
             vh.Clear();
             Rect r = rectTransform != null ? rectTransform.rect : new Rect(0, 0, 0, 0);
-            vh.AddQuad(r.x, r.y, r.width, r.height, color);
+            vh.AddQuad(r.x, r.y, r.width, r.height);
         }
 
-        internal static void RebuildDirty()
+        static void RebuildDirty()
         {
             foreach (Graphic g in dirty.ToArray())
             {
@@ -62,8 +59,7 @@ namespace UnityEngine.UI
             OnPopulateMesh(vh);
             foreach (Component c in gameObject.components.ToArray())
                 if (c is BaseMeshEffect effect && effect.IsActive()) effect.ModifyMesh(vh);
-            mesh = new Mesh();
-            vh.FillMesh(mesh);
+            mesh = new Mesh { vertices = vh.Positions() };
         }
     }
 
@@ -103,8 +99,8 @@ namespace UnityEngine.UI
             for (int y = 0; y < lines.Length; y++)
             {
                 float x0 = -lines[y].Length * w * align, top = -y * fontSize;
-                for (int x = 0; x < lines[y].Length; x++) vh.AddQuad(x0 + x * w, top - fontSize, w, fontSize, color);
-                if (y < lines.Length - 1) vh.AddQuad(x0 + lines[y].Length * w, top - fontSize, 0, fontSize, color);
+                for (int x = 0; x < lines[y].Length; x++) vh.AddQuad(x0 + x * w, top - fontSize, w, fontSize);
+                if (y < lines.Length - 1) vh.AddQuad(x0 + lines[y].Length * w, top - fontSize, 0, fontSize);
             }
         }
     }
@@ -128,25 +124,15 @@ namespace UnityEngine.UI
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
 
-        public int currentVertCount => verts.Count;
-
         public void Clear() { verts.Clear(); indices.Clear(); }
-        public void AddVert(UIVertex v) => verts.Add(v);
-        public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
 
         /// <summary>Four corners (bottom-left, top-left, top-right, bottom-right) as two triangles.</summary>
-        public void AddUIVertexQuad(UIVertex[] verts)
+        internal void AddQuad(float x, float y, float width, float height)
         {
-            int start = currentVertCount;
-            foreach (UIVertex v in verts) AddVert(v);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
-
-        internal void AddQuad(float x, float y, float width, float height, Color color)
-        {
-            Vector2[] corners = { new Vector2(x, y), new Vector2(x, y + height), new Vector2(x + width, y + height), new Vector2(x + width, y) };
-            AddUIVertexQuad(corners.Select((p, i) => new UIVertex { position = p, color = color, uv0 = new Vector2(i / 2, i == 1 || i == 2 ? 1 : 0) }).ToArray());
+            int start = verts.Count;
+            foreach (Vector2 p in new[] { new Vector2(x, y), new Vector2(x, y + height), new Vector2(x + width, y + height), new Vector2(x + width, y) })
+                verts.Add(new UIVertex { position = p });
+            indices.AddRange(new[] { start, start + 1, start + 2, start + 2, start + 3, start });
         }
 
         /// <summary>The triangle stream: three vertices per triangle.</summary>
@@ -158,13 +144,9 @@ namespace UnityEngine.UI
 
         public void AddUIVertexTriangleStream(List<UIVertex> verts)
         {
-            foreach (UIVertex v in verts) { indices.Add(currentVertCount); AddVert(v); }
+            foreach (UIVertex v in verts) { indices.Add(this.verts.Count); this.verts.Add(v); }
         }
 
-        public void FillMesh(Mesh mesh)
-        {
-            mesh.vertices = verts.Select(v => v.position).ToArray();
-            mesh.triangles = indices.ToArray();
-        }
+        internal Vector3[] Positions() => verts.Select(v => v.position).ToArray();
     }
 }
