@@ -12,11 +12,11 @@ public abstract class AWindow
     internal GameObject windowObject;
 
     /// <summary>
-    /// Popups that are not full screen show the blend under them, unless turned off.
+    /// Popups that are not full screen show the blend under them while on top.
     /// </summary>
     internal bool ShowsBlend
     {
-        get { return hasBlend && !isFullScreen && blendActive && Visible; }
+        get { return hasBlend && !isFullScreen && Visible; }
     }
 
     public bool Visible

@@ -19,6 +19,7 @@ public class ClairvoyantPowerplay : Powerplay<ClairvoyantPowerplay>
         if (Singleton<InktopusPowerplay>.Get.isInktopus)
         {
             Singleton<InktopusPowerplay>.Get.OnOpponentPowerplayEnd();
+            OnPowerplayEnd();
         }
         else
         {
@@ -33,6 +34,8 @@ public class ClairvoyantPowerplay : Powerplay<ClairvoyantPowerplay>
 
     public override void OnPowerplayEnd()
     {
+        // Also called early from the ink branch, where hiding silhouettes is harmless since none
+        // were shown.
         GetPowerplayManager.RemovePlayerPowerplay(Id);
 
         foreach (FishSilhouette silhouette in Singleton<Minigame>.Get.fishSilhouettes)

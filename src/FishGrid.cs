@@ -205,7 +205,7 @@ public class FishGrid: MonoBehaviour
                     center += item.transform.position;
                 }
             }
-            center = center / (numFishes - 1);
+            center = center / grid.fishes.Count(item => item.gridId != gridId && item.boidId == targetBoidId);
             center = center - transform.position;
             center.y = 0;
             center.Normalize();

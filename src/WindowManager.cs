@@ -90,7 +90,7 @@ public class WindowManager : Singleton<WindowManager>
     }
 
     /// <summary>
-    /// Turns the blend on or off for the current window.
+    /// Sets what popping the current window does: leave the blend under the window below, or take it away.
     /// </summary>
     public void SetBlendActivePop(bool active)
     {
@@ -98,7 +98,6 @@ public class WindowManager : Singleton<WindowManager>
         if (top != null)
         {
             top.blendActive = active;
-            RefreshBlend();
         }
     }
 
@@ -122,7 +121,14 @@ public class WindowManager : Singleton<WindowManager>
         {
             Current().OnUnfreeze();
         }
-        RefreshBlend();
+        if (wasTop && !window.blendActive && blend != null)
+        {
+            blend.Visible = false;
+        }
+        else
+        {
+            RefreshBlend();
+        }
     }
 
     private void RefreshBlend()

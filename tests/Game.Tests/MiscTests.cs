@@ -149,7 +149,10 @@ public class MiscTests
                 var test = new GameObject().AddComponent<TestTime>();
                 test.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(m => m.IsDefined(typeof(ContextMenu))).Invoke(test, null);
                 GameRun.StepUntil(() => logs.Any(l => long.TryParse(l, out _)));
-                Assert.InRange(System.DateTime.UtcNow.Ticks - long.Parse(logs.Single(l => long.TryParse(l, out _))), 0, 1e9);
+                int i = logs.FindIndex(l => long.TryParse(l, out _));
+                long local = long.Parse(logs.Single(l => l.Contains(", ticks: ")).Split(' ').Last());
+                Assert.Equal(new System.TimeSpan(long.Parse(logs[i]) - local).ToString(), logs[i + 1]);
+                Assert.InRange(System.TimeSpan.Parse(logs[i + 2]).Ticks, 0, 1e8);
             }
             finally { Application.logMessageReceived -= log; }
     }

@@ -54,7 +54,7 @@ public class PowerplayTests
     {
         using (var run = Rejoined())
         {
-            Hud.pullButton.localPosition = Vector3.one;
+            Hud.aimButton.transform.position = Hud.pullButton.localPosition = Vector3.one;
             Get<Minigame>().currentPhase = Minigame.EPhase.WAIT_FOR_CATCH;
             if (mine) Use(run, id); else OpponentUses(run, id);
             Assert.False(Get<FreezePowerplay>().isFreezed);
@@ -81,7 +81,7 @@ public class PowerplayTests
         {
             OpponentUses(run, 5);
             Use(run, 4);
-            Assert.False(Get<InktopusPowerplay>().isInktopus || Effect(4) || Manager.opponentPowerplays.Any());
+            Assert.False(Get<InktopusPowerplay>().isInktopus || Effect(4) || Manager.opponentPowerplays.Any() || Manager.playerPowerplays.Any());
         }
     }
 

@@ -90,8 +90,14 @@ public class RoomTests
             Assert.IsType<MatchmakingWindow>(GameRun.Current);
             W.Pop();
 
+            // The tutorial keeps its blend while on top and takes it away when popped.
+            W.Push<AccountConflictPopup>();
             W.Push<TutorialGameRulesPopup>().Start();
+            CanvasGroup blend = GameObject.Find("Blend(Clone)").GetComponent<CanvasGroup>();
+            Assert.Equal(1, blend.alpha);
             Click(F<TutorialGameRulesPopupConnector>().continueButton);
+            Assert.Equal(0, blend.alpha);
+            W.Pop();
             Assert.IsType<MainScreenWindow>(GameRun.Current);
         }
     }

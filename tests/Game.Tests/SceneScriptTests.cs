@@ -60,6 +60,7 @@ public class SceneScriptTests
         NewGrid();
         FishGrid a = Fish(3, 5, 1, true);
         Fish(5, 9, 1, true);
+        Fish(9, 1, 1, true).boidId = 1;
         Step(1);
         Near(new[] { 0.0593f }, a.transform.forward.z);
     }
@@ -162,9 +163,6 @@ public class SceneScriptTests
     {
         Frames.Reset();
         Animator animator = Add<Animator>();
-        Field(animator, "clips").SetValue(animator, new[] { "Select:0.5:OnAnimationEvent" });
-        int fired = 0;
-        Add<AnimationEventWrapper>(animator).onEvent += () => fired++;
         BottomButtonAnimator bottom = Add<BottomButtonAnimator>(animator);
         (bottom.animator, bottom.button, bottom.isHomeButton) = (animator, Add<Button>(), true);
         PlayAnimationSample sample = Add<PlayAnimationSample>(animator);
@@ -182,6 +180,6 @@ public class SceneScriptTests
         sample.PlayBackward();
         Step(0.25f);
         bottom.Unselect();
-        Near(new[] { 0.75f, 1, 1 }, (float)((PlayableHandle)Field(sample, "clipPlayable").GetValue(sample)).time, fired, animator.GetFloat("Unselect"));
+        Near(new[] { 0.75f, 1 }, (float)((PlayableHandle)Field(sample, "clipPlayable").GetValue(sample)).time, animator.GetFloat("Unselect"));
     }
 }

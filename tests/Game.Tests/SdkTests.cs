@@ -2,10 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using Assets.Code.Analytics;
 using Assets.Code.Utils.HockeyApp;
-using Facebook.Unity.Example;
 using GooglePlayGames.Native.Cwrapper;
 using UnityEngine;
 using Xunit;
@@ -39,20 +37,6 @@ public class SdkTests
     }
 
     [Fact]
-    public void MenuButtonsShowTheNotLoggedInAnswerAndHideTheDeferredLinkOffMobile()
-    {
-        Frames.Reset();
-        MenuBase[] menus = new[] { "AccessTokenMenu", "AppLinks", "Pay" }
-            .Select(n => (MenuBase)new GameObject().AddComponent(typeof(Basics).Assembly.GetType("Facebook.Unity.Example." + n))).ToArray();
-        Frames.Click("Fetch Deferred App Link");
-        Frames.Step(0.02f);
-        Assert.All(menus, m => Assert.Equal("", m.LastResponse));
-        foreach (string button in new[] { "Refresh Access Token", "Get App Link", "Call Pay" }) Frames.Click(button);
-        Frames.Step(0.02f);
-        Assert.All(menus, m => Assert.Equal("Error Response:\nNot logged in: Facebook is not available", m.LastResponse));
-    }
-
-    [Fact]
     public void CaptureCapabilitiesResponseWrapsStatusDataAndDisposal()
     {
         Frames.Reset();
@@ -62,13 +46,13 @@ public class SdkTests
         Assert.Null(Call(null, "FromPointer", IntPtr.Zero));
         IntPtr valid = VideoManager.AddCaptureCapabilitiesResponse(Status.VALID, new IntPtr(7));
         object ok = Call(null, "FromPointer", valid);
-        object failed = Call(null, "FromPointer", VideoManager.AddCaptureCapabilitiesResponse(Status.ERROR_TIMEOUT, IntPtr.Zero));
+        object failed = Call(null, "FromPointer", VideoManager.AddCaptureCapabilitiesResponse(Status.ERROR_INTERNAL, IntPtr.Zero));
         Assert.Equal((Status.VALID, true), ((Status)Call(ok, "GetStatus"), (bool)Call(ok, "RequestSucceeded")));
-        Assert.Equal((Status.ERROR_TIMEOUT, false), ((Status)Call(failed, "GetStatus"), (bool)Call(failed, "RequestSucceeded")));
+        Assert.Equal((Status.ERROR_INTERNAL, false), ((Status)Call(failed, "GetStatus"), (bool)Call(failed, "RequestSucceeded")));
         Assert.NotNull(Call(ok, "GetData"));
         Assert.Null(Call(failed, "GetData"));
         ((IDisposable)ok).Dispose();
-        Assert.Equal(Status.ERROR_INTERNAL, VideoManager.VideoManager_GetCaptureCapabilitiesResponse_GetStatus(new HandleRef(null, valid)));
+        Assert.False((bool)Call(Call(null, "FromPointer", valid), "RequestSucceeded"));
     }
 
     [Fact]

@@ -53,16 +53,7 @@ namespace DG.Tweening
             {
                 bool alive = !(tween.target is Object target) || target != null;
                 if (alive)
-                {
-                    try
-                    {
-                        tween.Goto(tween.elapsed + deltaTime);
-                    }
-                    catch (System.Exception)
-                    {
-                        alive = false;
-                    }
-                }
+                    tween.Goto(tween.elapsed + deltaTime);
                 if (!alive || tween.elapsed >= tween.FullDuration)
                     tweens.Remove(tween);
             }

@@ -7,7 +7,6 @@ namespace GooglePlayGames.Native.Cwrapper
         {
             VALID = 1,
             ERROR_INTERNAL = -2,
-            ERROR_TIMEOUT = -5,
         }
     }
 }
