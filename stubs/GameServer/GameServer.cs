@@ -34,6 +34,12 @@ public partial class GameServer : IDisposable
     public MatchRejoin rejoin;
     /// <summary>Powerplay charges by powerplay id: two of each to start with.</summary>
     public readonly Dictionary<int, int> charges = new Dictionary<int, int> { [1] = 2, [4] = 2, [5] = 2, [7] = 2, [10] = 2, [11] = 2 };
+    /// <summary>The player's duel chests: one locked, one opening until chestOpens.</summary>
+    public readonly ChestsResponse chests = new ChestsResponse { DuelChests = { new Chest(), new Chest { IsOpening = true } } };
+    public DateTime chestOpens = DateTime.UtcNow.AddSeconds(30);
+    /// <summary>The league position the player last saw (0: none yet) and a season result not yet seen.</summary>
+    public int lastSeenPosition;
+    public LeagueUpdate.Types.SeasonEnd seasonEnd;
 
     private readonly HttpListener listener = new HttpListener();
     private readonly Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>> handlers = new Dictionary<Type, Func<IMessage, IEnumerable<IMessage>>>();
@@ -76,7 +82,6 @@ public partial class GameServer : IDisposable
         RegisterGearHandlers();
         RegisterShopHandlers();
         RegisterRankingHandlers();
-        RegisterMiscHandlers();
     }
 
     // Each area's requests are answered in a file of its own.
@@ -86,7 +91,6 @@ public partial class GameServer : IDisposable
     partial void RegisterGearHandlers();
     partial void RegisterShopHandlers();
     partial void RegisterRankingHandlers();
-    partial void RegisterMiscHandlers();
 
     private InitResponse CreateInitResponse()
     {
@@ -98,7 +102,7 @@ public partial class GameServer : IDisposable
         return new InitResponse
         {
             UpdateNeeded = updateNeeded,
-            Chests = new ChestsResponse(),
+            Chests = Chests(),
             Gear = gear.Clone(),
             Shop = shop.Clone(),
             Unlocks = unlocks,

@@ -1,4 +1,5 @@
-// Stand-in for the game server's rankings: trophies, friends, the player's league and player profiles.
+// Stand-in for the game server's rankings: trophies, friends, the player's league with the position
+// last seen, and player profiles.
 using System.Collections.Generic;
 using System.Linq;
 using Com.Dorvoro.Mango.Pvp.Messages;
@@ -24,11 +25,13 @@ public partial class GameServer
             player.FacebookUserId = r.FacebookUserId;
             return Reply(new ConnectWithFacebookResponse());
         });
-        On<LeagueUpdateRequest>(r => Reply(new LeagueUpdate
+        On<LeagueUpdateRequest>(r => Reply(League()));
+        On<LeagueResultsSeen>(r =>
         {
-            LeagueId = 1, DivisionId = 1, SecondsToSeasonEnd = 3600,
-            Ranking = { anglers.Take(5).Append(player).Select((p, i) => new LeagueUpdate.Types.LeaguePosition { Player = p.Clone(), Postion = i + 1, Score = 50 - 10 * i, NextLeagueDelta = i < 2 ? 1 : 0 }) }
-        }));
+            lastSeenPosition = League().Ranking.First(p => p.Player.Id == player.Id).Postion;
+            seasonEnd = null;
+            return Reply();
+        });
         On<PlayerProfileRequest>(r =>
         {
             bool me = r.PlayerId == player.Id;
@@ -40,6 +43,16 @@ public partial class GameServer
                 BestFish = me ? null : new Fish { FishId = 2, Weight = 3.5, AimingScore = 10, TargetScore = 20, TimeScore = 5, WeightScore = 15 }
             });
         });
+    }
+
+    /// <summary>The player's division, the player last.</summary>
+    private LeagueUpdate League()
+    {
+        return new LeagueUpdate
+        {
+            LeagueId = 1, DivisionId = 1, SecondsToSeasonEnd = 3600, SeasonEnd = seasonEnd?.Clone(), LastSeenPosition = lastSeenPosition,
+            Ranking = { anglers.Take(5).Append(player).Select((p, i) => new LeagueUpdate.Types.LeaguePosition { Player = p.Clone(), Postion = i + 1, Score = 50 - 10 * i, NextLeagueDelta = i < 2 ? 1 : 0 }) }
+        };
     }
 
     /// <summary>Everybody by trophies, the player last among equals.</summary>

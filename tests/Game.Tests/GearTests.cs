@@ -65,6 +65,8 @@ public class GearTests
             Assert.Equal("Rod_Spinning(Clone)", rod.name);
             Assert.Equal(1, rod.FindChildRecursively("Reel_Start_Baitcasting").childCount);
             Assert.Equal(0, gear.gear3Parent.transform.childCount);
+            Click(gear.selectPresetButtons[0]);
+            GameRun.StepUntil(() => gear.gear1Parent.transform.childCount == 2 && gear.gear1Parent.transform.GetChild(0).name == "Rod_Baitcasting(Clone)");
         }
     }
 

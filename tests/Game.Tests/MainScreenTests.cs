@@ -56,9 +56,12 @@ public class MainScreenTests
             var home = Find<HomeScreenConnector>();
             CrosspromoController promo = BetterSingleton<CrosspromoController>.get;
             Assert.True(home.rankingButton.gameObject.activeSelf && !home.newsButton.gameObject.activeSelf && promo.IsIconShown && !home.leagueArrow.enabled);
-            run.Server.Push(new ChestsResponse { SecondsToDuelChestOpen = 90, DuelChests = { new Chest(), new Chest { IsOpening = true } } });
-            GameRun.StepUntil(() => home.GetComponentsInChildren<ChestSlot>().Select(s => s.empty.activeSelf + "" + s.locked.activeSelf + s.timer.gameObject.activeSelf)
-                .SequenceEqual(new[] { "FalseTrueFalse", "FalseFalseTrue", "TrueFalseFalse" }));
+            ChestSlot[] slots = home.GetComponentsInChildren<ChestSlot>();
+            Assert.Equal(new[] { "FalseTrueFalse", "FalseFalseTrue", "TrueFalseFalse" }, slots.Select(s => s.empty.activeSelf + "" + s.locked.activeSelf + s.timer.gameObject.activeSelf));
+            // The init's opening chest: once its time is up the game asks, and the server has it opened.
+            run.Server.chestOpens = System.DateTime.UtcNow;
+            Frames.Step(30);
+            GameRun.StepUntil(() => slots[1].opened.activeSelf && !slots[1].timer.gameObject.activeSelf);
             Singleton<LeaguesManager>.Get.playerPositionDelta = 2;
             var bar = Find<BottomBarConnector>();
             Click(bar.shopButton.button);

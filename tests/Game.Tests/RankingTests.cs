@@ -127,6 +127,10 @@ public class RankingTests
         up.okButton.OnPointerClick(null);
         var home = Find<HomeScreenConnector>();
         Assert.True(home.leagueArrow.enabled && home.leagueArrow.sprite == home.arrowUp);
+        // The server now has that position seen: the league tab's update shows no rank-up again.
+        Open().leagueButton.OnPointerClick(null);
+        Sync(run);
+        Assert.True(GameRun.Current is MainScreenWindow && MainScreenWindow.Get.RankingWindow.Visible);
     }
 
     [Fact]
