@@ -1,6 +1,9 @@
 // The host's part of the Unity player: builds the first scene's objects and runs the frame loop in real
 // time until Ctrl-C or the number of seconds given as the first argument.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Globalization;
 using System.Threading;
@@ -49,13 +52,21 @@ public static class Host
         manager.appsFlyer = global.AddComponent<AppsFlyerAnalytics>();
         manager.CanvasScaler = scaler;
         manager.UICamera = uiCamera;
-        manager.spriteController = global.AddComponent<SpriteController>();
+        SpriteController sprites = manager.spriteController = global.AddComponent<SpriteController>();
+        // The inspector's art: a blank placeholder for each sprite and sound.
+        sprites.rarities = new List<SpriteController.RarityDesc> { new SpriteController.RarityDesc { id = 1 }, new SpriteController.RarityDesc { id = 2 } };
+        foreach (object o in sprites.rarities.Prepend<object>(sprites))
+            foreach (FieldInfo f in o.GetType().GetFields())
+                if (f.FieldType == typeof(Sprite)) f.SetValue(o, Resources.Load<Sprite>(f.Name + (o as SpriteController.RarityDesc)?.id));
         manager.features.Leagues = manager.features.Powerplays = manager.features.GearPresets = true;
 
         SoundManager sound = global.AddComponent<SoundManager>();
         sound.sources = new AudioSource[4];
         for (int i = 0; i < sound.sources.Length; i++) sound.sources[i] = global.AddComponent<AudioSource>();
         sound.musicSource = global.AddComponent<AudioSource>();
+        sound.musicSource.loop = true;
+        foreach (FieldInfo f in typeof(SoundManager).GetFields())
+            if (f.GetValue(sound) is SoundManager.MangoSound s) s.clip = Resources.Load<AudioClip>(f.Name);
         manager.soundManager = sound;
 
         PowerPlayManager powerplays = global.AddComponent<PowerPlayManager>();

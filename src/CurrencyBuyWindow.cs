@@ -34,8 +34,16 @@ public class CurrencyBuyWindow : AWindow<CurrencyBuyConnector>
         connector.closeButton.onClick.AddListener(() => Singleton<WindowManager>.Get.Pop<CurrencyBuyWindow>());
     }
 
+    /// <summary>
+    /// Without enough hard currency nothing is sent and the window stays open.
+    /// </summary>
     private void OnBuyButton()
     {
+        if (!Singleton<Player>.Get.HasEnoughHC(Singleton<Model>.Get.scPacks[packId].price))
+        {
+            SoundManager.instance.PlaySingle(SoundManager.instance.noHardCurrency);
+            return;
+        }
         BuySCPackMessage msg = new BuySCPackMessage();
         msg.ScPackId = packId;
         Singleton<ConnectionHandler>.Get.SendNotification(msg, true);

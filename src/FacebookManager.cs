@@ -69,10 +69,11 @@ public class FacebookManager : Singleton<FacebookManager>
     }
 
     /// <summary>
-    /// Pictures need the Graph API's picture and an image download, which the Facebook stand-in and
-    /// the engine stand-in do not offer, so onAvatar is never called and the caller keeps its default.
+    /// The player's picture from the Graph API, handed on as a sprite.
     /// </summary>
     public void GetAvatar(string facebookId, Action<string, Sprite> onAvatar)
     {
+        FB.API("/" + facebookId + "/picture", HttpMethod.GET, result =>
+            onAvatar(facebookId, Sprite.Create(result.Texture, new Rect(0, 0, result.Texture.width, result.Texture.height), new Vector2(0.5f, 0.5f))));
     }
 }

@@ -87,6 +87,16 @@ namespace UnityEngine
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
     }
 
+    /// <summary>A blank picture of the given size.</summary>
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth)
@@ -142,6 +152,8 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         /// <summary>A placeholder sprite is 100 x 100 pixels.</summary>
-        public Rect textureRect { get; } = new Rect(0, 0, 100, 100);
+        public Rect textureRect { get; private set; } = new Rect(0, 0, 100, 100);
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { textureRect = rect };
     }
 }

@@ -138,6 +138,7 @@ public class RankingTests
             Singleton<WindowManager>.Get.Push<ProfileWindow>().Start(id);
             var c = Find<ProfileWindowConnector>();
             GameRun.StepUntil(() => !c.loadingPanel.activeSelf);
+            Assert.True(c.avatar.sprite != null && c.avatar.sprite != GlobalManager.instance.spriteController.defaultAvatar);
             Assert.Equal(id == 1001 ? "Angler 0 trophies 0.0% None, 0.00 kg, 0.00 points True" : "Angler 3 880 trophies 35.0% Pike, 3.50 kg, 50.00 points False",
                 string.Join(" ", c.playerName.text, c.trophies.text, c.winPercentage.text, c.bestCatch.text, c.coinBalance.gameObject.activeSelf));
             c.closeButton.OnPointerClick(null);

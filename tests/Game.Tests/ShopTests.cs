@@ -25,6 +25,8 @@ public class ShopTests
             Assert.Equal(new[] { "Handful of coins", "Chest of coins" }, icons.Select(i => i.titleText.text));
             icons[1].button.OnPointerClick(null);
             Assert.Equal(Short, Object.FindObjectOfType<CurrencyBuyConnector>().priceText.color);
+            Object.FindObjectOfType<CurrencyBuyConnector>().buyButton.OnPointerClick(null);
+            Assert.Contains(SoundManager.instance.sources, s => s.isPlaying && s.clip == SoundManager.instance.noHardCurrency.clip);
             Object.FindObjectOfType<CurrencyBuyConnector>().closeButton.OnPointerClick(null);
             GameRun.Step();
             icons[0].button.OnPointerClick(null);
@@ -33,6 +35,7 @@ public class ShopTests
             window.buyButton.OnPointerClick(null);
             Assert.IsType<MainScreenWindow>(GameRun.Current);
             Assert.Equal(1, run.WaitReceived<BuySCPackMessage>().ScPackId);
+            Assert.Single(run.All<BuySCPackMessage>());
             GameRun.StepUntil(() => Singleton<Player>.Get.softCurrency == 1000);
             Assert.Equal(10, Singleton<Player>.Get.hardCurrency);
         }

@@ -10,7 +10,7 @@ namespace Facebook.Unity
 
     /// <summary>
     /// Every call answers through its callback, at once: with an error result, or once logged in to a
-    /// test's account, the login and that account's friends.
+    /// test's account, the login and that account's friends; a picture query gets a blank picture.
     /// </summary>
     public static class FB
     {
@@ -49,10 +49,13 @@ namespace Facebook.Unity
             account = null;
         }
 
-        /// <summary>Answers the friends query: the test's account's friends.</summary>
+        /// <summary>Answers a picture query, else the friends query: the test's account's friends.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
-            callback(new ResultStandIn(IsLoggedIn ? "{\"data\":[" + string.Join(",", friends.Select(id => "{\"id\":\"" + id + "\"}")) + "]}" : null));
+            if (query.EndsWith("/picture"))
+                callback(new ResultStandIn("{}") { Texture = new UnityEngine.Texture2D(50, 50) });
+            else
+                callback(new ResultStandIn(IsLoggedIn ? "{\"data\":[" + string.Join(",", friends.Select(id => "{\"id\":\"" + id + "\"}")) + "]}" : null));
         }
 
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)

@@ -14,6 +14,7 @@ namespace Facebook.Unity
 
     public interface IGraphResult : IResult
     {
+        UnityEngine.Texture2D Texture { get; }
     }
 
     public interface IAccessTokenRefreshResult : IResult
@@ -40,5 +41,7 @@ namespace Facebook.Unity
         public string Error { get; private set; }
 
         public string RawResult { get; private set; }
+
+        public UnityEngine.Texture2D Texture { get; internal set; }
     }
 }
