@@ -44,6 +44,7 @@ public abstract class AWindow
         if (windowObject != null)
         {
             Object.Destroy(windowObject);
+            windowObject = null;
         }
     }
 }

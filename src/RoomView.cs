@@ -19,7 +19,7 @@ public class RoomView : ViewBase<RoomViewConnector>
 
         Refresh();
 
-        // This subscription is never removed here.
+        // Never removed here: the scene reload forgets this UnlocksManager.
         Singleton<UnlocksManager>.Get.OnChange += OnUnlocksChange;
     }
 

@@ -9,6 +9,9 @@ public class TopBarView : ViewBase<TopBarConnector>, IDisposable
 {
     public static TopBarView instance;
 
+    // The handler registered with: the reload may have forgotten it by the time this is disposed.
+    private readonly ConnectionHandler connection = Singleton<ConnectionHandler>.Get;
+
     public static TopBarView Get
     {
         get { return instance; }
@@ -21,7 +24,7 @@ public class TopBarView : ViewBase<TopBarConnector>, IDisposable
     public TopBarView() : base("GUI/MainScreen/TopBar", ESortLayer.TOP_BAR)
     {
         instance = this;
-        Singleton<ConnectionHandler>.Get.RegisterResponseCallback<PlayerMessage>(msg => Refresh(), this);
+        connection.RegisterResponseCallback<PlayerMessage>(msg => Refresh(), this);
         Refresh();
         AllSingletons.singletons.Add(this);
     }
@@ -46,7 +49,7 @@ public class TopBarView : ViewBase<TopBarConnector>, IDisposable
 
     public override void Dispose()
     {
-        Singleton<ConnectionHandler>.Get.UnregisterAllCallbacks(this);
+        connection.UnregisterAllCallbacks(this);
         base.Dispose();
         instance = null;
     }

@@ -1,4 +1,4 @@
-// Stand-in for the game server: keeps one player's state in memory, serves the model on POST /model
+// Stand-in for the game server: keeps its players' state in memory, serves the model on POST /model
 // and answers the client's requests over a WebSocket on 127.0.0.1, framed through MessageCodeMap.
 using System;
 using System.Collections.Concurrent;
@@ -26,7 +26,14 @@ public partial class GameServer : IDisposable
         }
     }
 
-    public readonly PlayerMessage player = new PlayerMessage { Id = 1001, Name = "Angler", Gold = 500, HardCurrency = 20, AuthId = "auth-1001", ChangeNameLeft = 1 };
+    /// <summary>The players by auth id; a login picks which one is `player`, an unknown id gets auth-1001's.</summary>
+    public readonly Dictionary<string, PlayerMessage> players = new Dictionary<string, PlayerMessage>
+    {
+        ["auth-1001"] = new PlayerMessage { Id = 1001, Name = "Angler", Gold = 500, HardCurrency = 20, AuthId = "auth-1001", ChangeNameLeft = 1 },
+        ["auth-2002"] = new PlayerMessage { Id = 2002, Name = "Rival", Trophies = 120, AuthId = "auth-2002" }
+    };
+    private string authId = "auth-1001";
+    public PlayerMessage player => players[authId];
     public readonly List<IMessage> received = new List<IMessage>();
     public bool registered;
     public bool updateNeeded;
@@ -63,7 +70,8 @@ public partial class GameServer : IDisposable
     {
         On<LoginRequest>(r =>
         {
-            registered = r.Id != player.AuthId;
+            registered = !players.ContainsKey(r.Id);
+            authId = registered ? "auth-1001" : r.Id;
             return Reply(new LoginResponse { Player = player.Clone(), ModelUrl = "/model", Registration = registered });
         });
         On<InitRequest>(r => Reply(CreateInitResponse()));

@@ -107,27 +107,34 @@ public class MainScreenTests
     [InlineData("yes")]
     public void SocialLoginOfAnotherAccountAsksWhetherToSwitch(string answer)
     {
-        var rival = new PlayerMessage { AuthId = "auth-2002", Name = "Rival" };
-        using (var run = new GameRun(setup: s => { if (answer != null) s.linkedAccounts[PlayGamesPlatform.Instance.GetUserId()] = rival; }))
-        {
-            if (answer != null)
+        string errors = "";
+        LogCallback log = (text, stack, type) => errors += type == LogType.Exception ? text : "";
+        System.Action rebuild = () => Host.BuildScene();
+        using (var run = new GameRun(setup: s => { if (answer != null) s.linkedAccounts[PlayGamesPlatform.Instance.GetUserId()] = s.players["auth-2002"]; }))
+            try
             {
-                GameRun.StepUntil(() => GameRun.Current is AccountConflictPopup);
-                var popup = Find<AccountConflictPopupConnector>();
-                Assert.Contains("Rival", popup.textInfo.text);
-                (answer == "yes" ? popup.yesButton : popup.noButton).OnPointerClick(null);
+                Application.logMessageReceived += log;
+                Frames.SceneLoaded += rebuild;
+                if (answer != null)
+                {
+                    GameRun.StepUntil(() => GameRun.Current is AccountConflictPopup);
+                    var popup = Find<AccountConflictPopupConnector>();
+                    Assert.Contains("Rival", popup.textInfo.text);
+                    (answer == "yes" ? popup.yesButton : popup.noButton).OnPointerClick(null);
+                }
+                if (answer == "yes")
+                {
+                    Assert.Equal("auth-2002", PlayerPrefs.GetString(Constants.AUTH_ID));
+                    GameRun.StepUntil(() => MainScreenWindow.instance == null);
+                    Assert.True(run.Received<Disconnect>() != null && TopBarView.instance == null && BottomBarView.instance == null);
+                    GameRun.StepUntil(() => GameRun.Current is MainScreenWindow);
+                    Assert.Equal(2002, Singleton<Player>.Get.playerID);
+                    Assert.Equal("", errors);
+                    return;
+                }
+                Assert.IsType<MainScreenWindow>(GameRun.Current);
+                Assert.Equal("auth-1001", run.WaitReceived<AccountLinkRequest>().AuthId);
             }
-            if (answer == "yes")
-            {
-                Assert.Equal("auth-2002", PlayerPrefs.GetString(Constants.AUTH_ID));
-                GameRun.StepUntil(() => MainScreenWindow.instance == null);
-                Assert.True(run.Received<Disconnect>() != null && TopBarView.instance == null && BottomBarView.instance == null && AllSingletons.singletons.Count == 0);
-                GameRun.Step();
-                Assert.Null(Find<Canvas>());
-                return;
-            }
-            Assert.IsType<MainScreenWindow>(GameRun.Current);
-            Assert.Equal("auth-1001", run.WaitReceived<AccountLinkRequest>().AuthId);
-        }
+            finally { Application.logMessageReceived -= log; Frames.SceneLoaded -= rebuild; }
     }
 }

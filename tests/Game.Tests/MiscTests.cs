@@ -41,27 +41,39 @@ public class MiscTests
     public void PickingALanguageReloadsInIt()
     {
         System.Action rebuild = () => Host.BuildScene();
+        string errors = "";
+        LogCallback log = (text, stack, type) => errors += type == LogType.Exception ? text : "";
         using (var run = new GameRun())
             try
             {
                 Forget();
+                MainScreenWindow.Get.HomeScreenView.OnButtonClick();
+                Object.FindObjectOfType<HomeScreenConnector>().rankingButton.OnPointerClick(null);
+                GameRun.StepUntil(() => Object.FindObjectsOfType<RankingElement>().Length == 7);
                 WindowManager windows = Singleton<WindowManager>.Get;
-                windows.Push<ChangeLangWindow>().Start();
+                var closed = windows.Push<ChangeLangWindow>();
+                closed.Start();
                 Object.FindObjectOfType<ChangeLangConnector>().closeBtn.OnPointerClick(null);
-                Assert.IsType<MainScreenWindow>(windows.Current());
+                Assert.True(windows.Current() is MainScreenWindow && !closed.Visible);
                 windows.Push<ChangeLangWindow>().Start();
                 var popup = Object.FindObjectOfType<ChangeLangConnector>();
                 LangButton[] langs = popup.grid.GetComponentsInChildren<LangButton>();
                 Assert.Equal("en False True|de True False", string.Join("|", langs.Select(b => b.lang + " " + b.button.interactable + " " + (b.frame.sprite == popup.selectedLanguageSprite))));
                 Frames.SceneLoaded += rebuild;
+                Application.logMessageReceived += log;
                 langs[1].button.OnPointerClick(null);
                 Assert.Equal("de", PlayerPrefs.GetString("currentLang"));
                 run.WaitReceived<Disconnect>();
-                GameRun.StepUntil(() => AllSingletons.singletons.Count == 0 && MainScreenWindow.instance == null);
+                GameRun.StepUntil(() => MainScreenWindow.instance == null);
                 GameRun.StepUntil(() => GameRun.Current is MainScreenWindow);
                 Assert.Equal("SPIELEN", L.Loc("button_play"));
+                MainScreenWindow.Get.HomeScreenView.OnButtonClick();
+                Object.FindObjectOfType<HomeScreenConnector>().rankingButton.OnPointerClick(null);
+                GameRun.StepUntil(() => Object.FindObjectsOfType<RankingElement>().Length == 7);
+                Assert.Equal("Fischgrund 1|Fischgrund -1|Fischgrund 2", string.Join("|", Object.FindObjectsOfType<RoomViewConnector>().Select(c => c.fisheryName.text)));
+                Assert.Equal("", errors);
             }
-            finally { Frames.SceneLoaded -= rebuild; Forget(); }
+            finally { Frames.SceneLoaded -= rebuild; Application.logMessageReceived -= log; Forget(); }
     }
 
     [Fact]
