@@ -5,9 +5,9 @@ using Google.Protobuf.Collections;
 using Com.Dorvoro.Mango.Pvp.Messages;
 
 /// <summary>
-/// Shows the player's new, higher position in the division.
+/// Shown when the player moved up in the division: the league, the player's avatar and score.
 /// </summary>
-public class DivisionRankUpPopup : AWindow<DivisionRankUpPopupConnector>
+public class DivisionRankUpPopup : AWindow<PromotionPopupConnector>
 {
     public DivisionRankUpPopup() : base("GUI/RankingWindow/DivisionRankUpPopup", ESortLayer.POPUP)
     {
@@ -17,12 +17,13 @@ public class DivisionRankUpPopup : AWindow<DivisionRankUpPopupConnector>
     public void Start(RepeatedField<LeagueUpdate.Types.LeaguePosition> ranking)
     {
         LeagueUpdate.Types.LeaguePosition me = ranking.First(p => Singleton<Player>.Get.IsMe(p.Player.Id));
-        connector.positionText.text = L.Loc("league_rank_up", "position", me.Postion.ToString());
-        connector.scoreText.text = me.Score.ToString();
         LeagueModel league = Singleton<LeaguesManager>.Get.CurrentLeagueModel();
+        connector.leagueImage.sprite = Resources.Load<Sprite>(league.icon);
         connector.leagueName.text = L.Loc(league.name);
-        connector.leagueIcon.sprite = Resources.Load<Sprite>(league.icon);
-        connector.okButton.onClick.AddListener(OnOkButton);
+        connector.avatar.sprite = GlobalManager.instance.spriteController.defaultAvatar;
+        FacebookManager.Get.GetAvatar(Singleton<Player>.Get.facebookId, (id, image) => connector.avatar.sprite = image);
+        connector.trophiesLabel.text = me.Score.ToString();
+        connector.continueButton.onClick.AddListener(OnOkButton);
     }
 
     /// <summary>

@@ -43,7 +43,7 @@ public class GearStatsPanel : MonoBehaviour {
 		return string.Join("\n", gear.stats.Select(stat => L.Loc(stat.Key) + ": " + StatValue(stat.Value, level)));
 	}
 
-	private static float StatValue(List<float> values, int level) {
+	public static float StatValue(List<float> values, int level) {
 		return values[Mathf.Clamp(level - 1, 0, values.Count - 1)];
 	}
 }

@@ -42,6 +42,7 @@ public class ProfileWindow : AWindow<ProfileWindowConnector> {
         Singleton<ConnectionHandler>.Get.SendRequest<PlayerProfileResponse>(request, null);
         // Adds a close listener on every Start, so reuse would stack listeners.
         connector.closeButton.onClick.AddListener(() => {Singleton<WindowManager>.Get.Pop<ProfileWindow>();});
+        connector.playerName.GetComponent<Button>().onClick.AddListener(() => { if (Singleton<Player>.Get.IsMe(playerID) && Singleton<Player>.Get.CanChangeName) Singleton<WindowManager>.Get.Push<ChangeNamePopup>().Start(); });
         connector.loadingPanel.SetActive(true);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server's rankings: trophies, friends, the player's league and player profiles.
+// Stand-in for the game server's rankings: trophies, friends, the player's league, player profiles and name changes.
 using System.Collections.Generic;
 using System.Linq;
 using Com.Dorvoro.Mango.Pvp.Messages;
@@ -39,6 +39,16 @@ public partial class GameServer
                 DuelsPlayed = me ? 0 : 20, GamesWon = me ? 0 : 7, WinStreak = me ? 0 : 2, BestFisheryID = 1,
                 BestFish = me ? null : new Fish { FishId = 2, Weight = 3.5, AimingScore = 10, TargetScore = 20, TimeScore = 5, WeightScore = 15 }
             });
+        });
+        On<ChangeNameRequest>(r =>
+        {
+            bool valid = player.ChangeNameLeft > 0 && r.NewName.Trim() != "", existing = anglers.Any(a => a.Name == r.NewName);
+            if (valid && !existing)
+            {
+                player.Name = r.NewName;
+                player.ChangeNameLeft--;
+            }
+            return Reply(new ChangeNameResponse { IsNameValid = valid, IsNameExisting = existing });
         });
     }
 

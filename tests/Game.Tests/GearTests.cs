@@ -8,6 +8,9 @@ public class GearTests
 {
     static GearScreenConnector OpenGear()
     {
+        var s = GlobalManager.instance.spriteController;
+        (s.normalBar, s.maxLevelBar) = (Resources.Load<Sprite>("n"), Resources.Load<Sprite>("m"));
+        s.rarities = new() { new() { id = 1, bar = Resources.Load<Sprite>("r1") }, new() { id = 2, bar = Resources.Load<Sprite>("r2") } };
         Object.FindObjectOfType<BottomBarConnector>().gearButton.button.OnPointerClick(null);
         GameRun.Step();
         return Object.FindObjectOfType<GearScreenConnector>();
@@ -42,7 +45,11 @@ public class GearTests
             GameRun.StepUntil(() => run.Received<SelectPresetNotification>().Index == 1);
             Assert.Equal("Carbon Rod", gear.gear1Stats.nameText.text);
             Click(gear.gear1Stats);
-            Assert.Equal("Carbon Rod", Object.FindObjectOfType<GearInfoConnector>().nameText.text);
+            var info = Object.FindObjectOfType<CompareGearConnector>();
+            Assert.Equal("Carbon Rod Carbon Rod", info.leftGearIcon.nameText.text + " " + info.rightGearIcon.nameText.text);
+            Assert.True(info.selectBtnInactive.activeSelf && !info.selectBtn.gameObject.activeSelf);
+            Click(info.closeBtn);
+            Assert.IsType<MainScreenWindow>(GameRun.Current);
         }
     }
 
@@ -76,18 +83,31 @@ public class GearTests
             var gear = OpenGear();
             Transform badge = Object.FindObjectOfType<BottomBarConnector>().gearButton.transform.GetChild(0);
             run.Server.gear.Pieces[0].Quantity = run.Server.gear.Pieces[1].Quantity = 2;
+            run.Server.gear.Pieces[3].Level = 4;
             run.Server.Push(run.Server.gear.Clone());
             GameRun.StepUntil(() => badge.gameObject.activeSelf);
             Assert.Equal("2", badge.GetComponentInChildren<Text>().text);
             Assert.True(gear.tabs[3].transform.GetChild(0).GetChild(1).GetComponent<GearIcon>().upgradeBadge.activeSelf);
 
+            var sound = GlobalManager.instance.soundManager;
+            (sound.upgradeGear.clip, sound.equipGear.clip) = (Resources.Load<AudioClip>("u"), Resources.Load<AudioClip>("e"));
             Click(gear.gear1Stats);
-            Click(Object.FindObjectOfType<GearInfoConnector>().upgradeButton);
+            var info = Object.FindObjectOfType<CompareGearConnector>();
+            Assert.Equal("2/2 20", info.rightUpgradeInfo.cardsText.text + " " + info.rightUpgradeInfo.upgradePriceText.text);
+            Click(info.rightUpgradeInfo.upgradeButton);
+            Assert.Contains(sound.sources, a => a.isPlaying && a.clip == sound.upgradeGear.clip);
             GameRun.StepUntil(() => gear.gear1Stats.levelText.text == "Level 2");
             Assert.Equal("1", badge.GetComponentInChildren<Text>().text);
 
             Click(gear.tabs[0].transform.GetComponentsInChildren<GearIcon>()[1]);
-            Click(Object.FindObjectOfType<GearInfoConnector>().equipButton);
+            info = Object.FindObjectOfType<CompareGearConnector>();
+            var s = GlobalManager.instance.spriteController;
+            Assert.Equal(new[] { s.normalBar, s.rarities[0].bar, s.maxLevelBar, s.rarities[1].bar },
+                new[] { info.leftGearIcon.levelBar.sprite, info.leftGearIcon.rarityBar.sprite, info.rightGearIcon.levelBar.sprite, info.rightGearIcon.rarityBar.sprite });
+            Assert.Equal("Level 2 Level 4 Power 12 19", string.Join(" ", info.leftUpgradeInfo.levelText.text, info.rightUpgradeInfo.levelText.text,
+                info.statBars[0].nameText.text, info.statBars[0].leftValue.text, info.statBars[0].rightValue.text));
+            Click(info.selectBtn);
+            Assert.Contains(sound.sources, a => a.isPlaying && a.clip == sound.equipGear.clip);
             GameRun.StepUntil(() => gear.gear1Stats.nameText.text == "Carbon Rod");
         }
     }
@@ -99,9 +119,10 @@ public class GearTests
         {
             Click(OpenGear().gear3Stats);
             GameRun.Step();
-            var bars = Object.FindObjectOfType<GearInfoConnector>().transform.FindChildRecursively("Bars");
-            var small = (RectTransform)bars.GetChild(0);
-            Assert.Equal(24, ((RectTransform)bars.GetChild(1)).sizeDelta.x);
+            var bar = Object.FindObjectOfType<CompareGearConnector>().statBars[0].transform;
+            Assert.False(bar.parent.GetChild(1).gameObject.activeSelf);
+            var small = (RectTransform)bar.GetChild(3);
+            Assert.Equal(24, ((RectTransform)bar.GetChild(1)).sizeDelta.x);
             small.sizeDelta = Vector2.zero;
             GameRun.Step();
             Assert.Equal(8, small.sizeDelta.x);

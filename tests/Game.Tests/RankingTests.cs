@@ -120,11 +120,12 @@ public class RankingTests
         Assert.IsType<MainScreenWindow>(GameRun.Current);
 
         msg.SeasonEnd = null;
+        msg.Ranking[2].Score = 40;
         Sync(run, msg);
-        var up = Find<DivisionRankUpPopupConnector>();
-        Assert.Equal("You climbed to position 3!", up.positionText.text);
+        var up = Find<PromotionPopupConnector>();
+        Assert.Equal("Bronze League 40 bronze", up.leagueName.text + " " + up.trophiesLabel.text + " " + up.leagueImage.sprite.name);
         Assert.False(TopBarView.Get.Visible || BottomBarView.Get.Visible || MainScreenWindow.Get.HomeScreenView.Visible);
-        up.okButton.OnPointerClick(null);
+        up.continueButton.OnPointerClick(null);
         var home = Find<HomeScreenConnector>();
         Assert.True(home.leagueArrow.enabled && home.leagueArrow.sprite == home.arrowUp);
     }
@@ -144,5 +145,31 @@ public class RankingTests
             GameRun.Step();
             Assert.IsType<MainScreenWindow>(GameRun.Current);
         }
+    }
+
+    [Fact]
+    public void OwnNameOpensTheNameChangeWhileOneIsLeft()
+    {
+        using var run = new GameRun();
+        Singleton<WindowManager>.Get.Push<ProfileWindow>().Start(1001);
+        var name = Find<ProfileWindowConnector>().playerName.GetComponent<UnityEngine.UI.Button>();
+        name.OnPointerClick(null);
+        Find<ChangeNamePopupConnector>().closeButton.OnPointerClick(null);
+        GameRun.Step();
+        Assert.IsType<ProfileWindow>(GameRun.Current);
+        name.OnPointerClick(null);
+        var c = Find<ChangeNamePopupConnector>();
+        c.input.text = " ";
+        Assert.True(c.invalidNameText.gameObject.activeSelf && c.textFieldBackground.sprite == c.invalidSprite && c.nameText.color == c.invalidColor);
+        c.input.text = "Angler 1";
+        Assert.True(!c.invalidNameText.gameObject.activeSelf && c.textFieldBackground.sprite == c.validNameSprite && c.nameText.color == c.validColor);
+        c.confirmButton.OnPointerClick(null);
+        GameRun.StepUntil(() => c.invalidNameText.gameObject.activeSelf);
+        c.input.text = "Pike";
+        c.confirmButton.OnPointerClick(null);
+        GameRun.StepUntil(() => GameRun.Current is ProfileWindow);
+        Assert.Equal("Pike 0", Player.Get.playerName + " " + Player.Get.changeNameLeft);
+        name.OnPointerClick(null);
+        Assert.IsType<ProfileWindow>(GameRun.Current);
     }
 }

@@ -61,7 +61,18 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text { get; set; } = "";
+        public class OnChangeEvent : UnityEvent<string> { }
+
+        private string m_Text = "";
+
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+
+        /// <summary>Setting a different text raises onValueChanged.</summary>
+        public string text
+        {
+            get { return m_Text; }
+            set { if (m_Text == value) return; m_Text = value; onValueChanged.Invoke(value); }
+        }
     }
 
     /// <summary>Normalized positions place content inside the scroll rect's own rectangle: 0 = left/bottom, 1 = right/top.</summary>
