@@ -1,9 +1,12 @@
+using System.Collections;
 using System.Linq;
+using DG.Tweening;
 using UnityEngine;
 using Com.Dorvoro.Roommultiplayer.Messages;
 
 /// <summary>
-/// Opponent search: joins the room and shows both players once the room info lists two.
+/// Opponent search: joins the room, shows both players once the room info lists two, moves both
+/// entry fees into the pot and joins the round.
 /// </summary>
 public class MatchmakingWindow : AWindow<MatchmakingConnector>
 {
@@ -31,6 +34,11 @@ public class MatchmakingWindow : AWindow<MatchmakingConnector>
 
     private void OnBackButton()
     {
+        if (Singleton<RoomState>.Get.IsJoinPending() && !Singleton<RoomState>.Get.InRoom)
+        {
+            // Not in the room until the join is answered; the leave follows the answer.
+            Singleton<ConnectionHandler>.Get.RegisterResponseCallback<JoinRoomResponse>(LeaveAfterJoin, connector);
+        }
         Singleton<RoomState>.Get.LeaveRoom();
         connector.roomLeft = true;
         connector.LeaveMatchmakingWindow();
@@ -47,8 +55,37 @@ public class MatchmakingWindow : AWindow<MatchmakingConnector>
         connector.opponentName.text = opponent.Name;
         connector.opponentTrophies.text = opponent.Trophies.ToString();
         connector.opponentCoinsText.text = roomModel.entryFee.ToString();
-        connector.coinsSumText.text = (roomModel.entryFee * 2).ToString();
         connector.findingOpponentText.SetActive(false);
+        connector.progressBarProgress.gameObject.SetActive(false);
+        connector.StartCoroutine(TransferCoins());
+    }
+
+    private void LeaveAfterJoin(JoinRoomResponse msg)
+    {
+        Singleton<ConnectionHandler>.Get.UnregisterResponseCallback<JoinRoomResponse>(LeaveAfterJoin, connector);
+        Singleton<RoomState>.Get.LeaveRoom();
+    }
+
+    /// <summary>
+    /// Both fees travel start -> middle -> end while the pot counts up, then the round is joined
+    /// unless back was pressed.
+    /// </summary>
+    private IEnumerator TransferCoins()
+    {
+        yield return new WaitForSeconds(connector.delayBeforeCoins);
+        float half = connector.transferingCoinsTime / 2;
+        DOTween.Sequence()
+            .Append(connector.coinStart1.DOMove(connector.coinMiddle1.position, half))
+            .Join(connector.coinStart2.DOMove(connector.coinMiddle2.position, half))
+            .Append(connector.coinStart1.DOMove(connector.coinEnd.position, half))
+            .Join(connector.coinStart2.DOMove(connector.coinEnd.position, half));
+        DOTween.To(() => Vector3.zero, v => connector.coinsSumText.text = ((int)v.x).ToString(),
+            new Vector3(roomModel.entryFee * 2, 0, 0), connector.transferingCoinsTime);
+        yield return new WaitForSeconds(connector.transferingCoinsTime + connector.delayAfterCoinsTransfered);
+        if (!connector.roomLeft)
+        {
+            Singleton<RoomState>.Get.JoinRound();
+        }
     }
 
     public override void OnFinish()

@@ -13,6 +13,7 @@ public class RoomView : ViewBase<RoomViewConnector>
     public RoomView(RectTransform parent, int roomID) : base("GUI/RoomSelection/RoomView", parent, ESortLayer.MAIN)
     {
         this.roomID = roomID;
+        connector.view = this;
 
         RoomModel roomModel = Singleton<Model>.Get.GetRoomModel(roomID);
         Object.Instantiate(Resources.Load<GameObject>(roomModel.backgroundPrefab), connector.backgroundParent);

@@ -19,6 +19,8 @@ public class RoomViewConnector : MonoBehaviour
     public Text winMore;
     public Text toUnlock;
     public Text windPower;
+    [HideInInspector]
+    public RoomView view;
 
     /// <summary>
     /// Objects toggled by SetRoomLock.
@@ -30,4 +32,12 @@ public class RoomViewConnector : MonoBehaviour
     public GameObject greyBlend;
     public GameObject trophiesGrey;
     public GameObject trophiesRibbonGrey;
+
+    /// <summary>
+    /// The info button's click, wired in the prefab.
+    /// </summary>
+    public void OnClickInfoButton()
+    {
+        view.OnClickInfoButton();
+    }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the server's rooms: an opponent waits in every room, and a round joined and not left
-// is handed back by the next init as a rejoin.
+// Stand-in for the server's rooms: an opponent waits in every room, a round joined takes the entry fee
+// and, not left, is handed back by the next init as a rejoin.
+using System.Text.Json;
 using Com.Dorvoro.Mango.Pvp.Messages;
 using Com.Dorvoro.Roommultiplayer.Messages;
 
@@ -17,6 +18,7 @@ public partial class GameServer
         On<JoinRoundRequest>(r =>
         {
             rejoin = RunningRound(roomId, 1);
+            player.Gold -= JsonDocument.Parse(model).RootElement.GetProperty("rooms").GetProperty(roomId.ToString()).GetProperty("entryFee").GetInt32();
             return Reply(new JoinRoundResponse { Result = true, Player = player.Clone() });
         });
         On<LeaveRoomRequest>(r =>

@@ -18,12 +18,23 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        /// <summary>Listeners set in the editor (the prefab): a public parameterless method of an object, called first.</summary>
+        internal List<PersistentCall> persistent = new List<PersistentCall>();
+
         public void AddListener(UnityAction call) => calls.Add(call);
 
         public void Invoke()
         {
+            foreach (PersistentCall p in persistent.ToArray()) ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), p.target, p.method))();
             foreach (UnityAction call in calls.ToArray()) call();
         }
+    }
+
+    [Serializable]
+    internal class PersistentCall
+    {
+        internal Object target;
+        internal string method;
     }
 
     [Serializable]

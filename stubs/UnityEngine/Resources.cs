@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -122,9 +123,17 @@ namespace UnityEngine
                 FieldInfo f = t.GetField(member, flags);
                 if (f != null) { f.SetValue(target, Convert(value, f.FieldType, root)); return; }
                 PropertyInfo p = t.GetProperty(member, flags);
+                if (p != null && typeof(UnityEvent).IsAssignableFrom(p.PropertyType)) { AddPersistentCalls((UnityEvent)p.GetValue(target), value, root); return; }
                 if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, root)); return; }
             }
             Debug.LogWarning("Prefab field not found: " + target.GetType().Name + "." + member);
+        }
+
+        /// <summary>A Button's "onClick": {"target": "<path>", "component": "Type", "method": "Name"}, or a list of such, calls that component's public parameterless method.</summary>
+        static void AddPersistentCalls(UnityEvent e, JsonElement v, GameObject root)
+        {
+            foreach (JsonElement c in v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().ToArray() : new[] { v })
+                e.persistent.Add(new PersistentCall { target = Find(root, Str(c, "target"), FindType(Str(c, "component"))), method = Str(c, "method") });
         }
 
         static Object Find(GameObject root, string path, Type type)

@@ -45,7 +45,7 @@ public class RoomTests
             Assert.Equal(0.5f, scroll.horizontalNormalizedPosition, 2);
             Assert.Equal(1f, c[2].GetComponent<Animator>().GetFloat("Blend"), 2);
 
-            MainScreenWindow.Get.RoomSelectionView.rooms[0].OnClickInfoButton();
+            Click(c[0].GetComponentsInChildren<Button>().First(b => b.name == "Info"));
             Assert.Equal(1, F<BarrelScrollVertical>().scroll.content.childCount);
             Click(F<RoomDetailsConnector>().closeButton);
             Assert.IsType<MainScreenWindow>(GameRun.Current);
@@ -79,8 +79,13 @@ public class RoomTests
 
             var m = F<MatchmakingConnector>();
             GameRun.StepUntil(() => m.opponentName.text == "Rival");
+            float shown = Time.time;
+            GameRun.StepUntil(() => S.IsJoinPending());
+            Assert.InRange(Time.time - shown, 3.75f, 3.85f);
+            Assert.Equal(m.coinEnd.position, m.coinStart2.position);
             Assert.Equal("Angler|50|120|100", Texts(m.playerName, m.playerCoinsText, m.opponentTrophies, m.coinsSumText));
             Assert.Equal((1L, 2), (S.CurrentRoomId, S.playersNum));
+            GameRun.StepUntil(() => Singleton<Player>.Get.softCurrency == 450);
             Click(m.backButton);
             Assert.IsType<MainScreenWindow>(GameRun.Current);
             run.WaitReceived<LeaveRoomRequest>();
@@ -88,7 +93,9 @@ public class RoomTests
             GlobalManager.instance.features.Powerplays = false;
             Click(card.playButton);
             Assert.IsType<MatchmakingWindow>(GameRun.Current);
-            W.Pop();
+            Click(F<MatchmakingConnector>().backButton);
+            GameRun.StepUntil(() => run.All<LeaveRoomRequest>().Length == 2);
+            Assert.False(S.InRoom);
 
             W.Push<TutorialGameRulesPopup>().Start();
             Click(F<TutorialGameRulesPopupConnector>().continueButton);
@@ -102,8 +109,6 @@ public class RoomTests
         using (var run = new GameRun())
         {
             W.Push<MatchmakingWindow>().Start(1);
-            GameRun.StepUntil(() => S.InRoom);
-            S.JoinRound();
             GameRun.StepUntil(() => run.Server.rejoin != null);
             S.PlayerReady();
             GameRun.StepUntil(() => S.opponentReady);
@@ -130,7 +135,8 @@ public class RoomTests
     {
         using (var run = new GameRun())
         {
-            W.Push<MatchmakingWindow>().Start(1);
+            W.Push<MatchmakingWindow>();
+            S.JoinRoom(1);
             Assert.Throws<Exception>(() => S.JoinRoom(2));
             GameRun.StepUntil(() => S.InRoom);
 
