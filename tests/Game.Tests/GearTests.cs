@@ -42,7 +42,7 @@ public class GearTests
             Click(gear.selectPresetButtons[1]);
             Assert.False(gear.selectPresetButtons[0].selectedMark.activeSelf);
             Assert.True(gear.selectPresetButtons[1].selectedMark.activeSelf);
-            GameRun.StepUntil(() => run.Received<SelectPresetNotification>().Index == 1);
+            GameRun.StepUntil(() => run.Received<SelectPresetNotification>()?.Index == 1);
             Assert.Equal("Carbon Rod", gear.gear1Stats.nameText.text);
             Click(gear.gear1Stats);
             var info = Object.FindObjectOfType<CompareGearConnector>();
