@@ -114,7 +114,7 @@ public partial class GameServer : IDisposable
             Gear = gear.Clone(),
             Shop = shop.Clone(),
             Unlocks = unlocks,
-            League = new LeagueUpdate { LeagueId = 1, SecondsToSeasonEnd = 3600 },
+            League = League(),
             PowerplayUpdate = powerplays,
             MatchRejoin = rejoin ?? new MatchRejoin()
         };

@@ -8,9 +8,6 @@ public class GearTests
 {
     static GearScreenConnector OpenGear()
     {
-        var s = GlobalManager.instance.spriteController;
-        (s.normalBar, s.maxLevelBar) = (Resources.Load<Sprite>("n"), Resources.Load<Sprite>("m"));
-        s.rarities = new() { new() { id = 1, bar = Resources.Load<Sprite>("r1") }, new() { id = 2, bar = Resources.Load<Sprite>("r2") } };
         Object.FindObjectOfType<BottomBarConnector>().gearButton.button.OnPointerClick(null);
         GameRun.Step();
         return Object.FindObjectOfType<GearScreenConnector>();
@@ -92,7 +89,6 @@ public class GearTests
             Assert.True(gear.tabs[3].transform.GetChild(0).GetChild(1).GetComponent<GearIcon>().upgradeBadge.activeSelf);
 
             var sound = GlobalManager.instance.soundManager;
-            (sound.upgradeGear.clip, sound.equipGear.clip) = (Resources.Load<AudioClip>("u"), Resources.Load<AudioClip>("e"));
             Click(gear.gear1Stats);
             var info = Object.FindObjectOfType<CompareGearConnector>();
             Assert.Equal("2/2 20", info.rightUpgradeInfo.cardsText.text + " " + info.rightUpgradeInfo.upgradePriceText.text);

@@ -127,11 +127,19 @@ public class MainScreenTests
                 }
                 if (answer == "yes")
                 {
+                    int asked = run.All<GpgLinkedAccountInfoRequest>().Length;
                     Assert.Equal("auth-2002", PlayerPrefs.GetString(Constants.AUTH_ID));
                     GameRun.StepUntil(() => MainScreenWindow.instance == null);
                     Assert.True(run.Received<Disconnect>() != null && TopBarView.instance == null && BottomBarView.instance == null);
                     GameRun.StepUntil(() => GameRun.Current is MainScreenWindow);
                     Assert.Equal(2002, Singleton<Player>.Get.playerID);
+                    // The new account's link is asked for and answered, and no conflict comes back.
+                    GameRun.StepUntil(() => run.All<GpgLinkedAccountInfoRequest>().Length > asked);
+                    bool got = false;
+                    ConnectionHandler.Get.SendRequest<ServerTimeResponse>(new ServerTimeRequest(), r => got = true);
+                    GameRun.StepUntil(() => got);
+                    GameRun.Step(5);
+                    Assert.True(GameRun.Current is MainScreenWindow && Find<AccountConflictPopupConnector>() == null);
                     Assert.Equal("", errors);
                     return;
                 }

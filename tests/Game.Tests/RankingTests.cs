@@ -134,6 +134,22 @@ public class RankingTests
         Assert.True(GameRun.Current is MainScreenWindow && MainScreenWindow.Get.RankingWindow.Visible);
     }
 
+    // The init carries the server's league: its season end shows at start, else its last seen position shows the arrow and no rank-up.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void InitLeagueShowsTheSeasonEndOrTheArrowAtStart(bool seasonEnd)
+    {
+        using var run = new GameRun(false, setup: s => (s.lastSeenPosition, s.seasonEnd) = (9, seasonEnd ? new LeagueUpdate.Types.SeasonEnd { NextLeagueId = 2 } : null));
+        GameRun.StepUntil(() => GameRun.Current is MainScreenWindow or DivisionPopup);
+        GameRun.Step(2);
+        var home = Find<HomeScreenConnector>();
+        if (seasonEnd)
+            Assert.Equal("Silver League", Find<DivisionPopupConnector>().leagueName.text);
+        else
+            Assert.True(GameRun.Current is MainScreenWindow && home.leagueArrow.enabled && home.leagueArrow.sprite == home.arrowUp);
+    }
+
     [Fact]
     public void ProfileShowsOwnCoinsAndNoDuelsAsZero()
     {

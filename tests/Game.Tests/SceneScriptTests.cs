@@ -60,9 +60,10 @@ public class SceneScriptTests
         NewGrid();
         FishGrid a = Fish(3, 5, 1, true);
         Fish(5, 9, 1, true);
+        Fish(7, 1, 1, true);
         Fish(9, 1, 1, true).boidId = 1;
         Step(1);
-        Near(new[] { 0.0593f }, a.transform.forward.z);
+        Near(new[] { -0.0471f }, a.transform.forward.z);
     }
 
     [Fact]
