@@ -24,7 +24,7 @@ public class AutoScaleBackground : MonoBehaviour {
 					float widtOfObject = desigSize.y/aspect;
 					GetComponent<RectTransform>().sizeDelta = new Vector2(widtOfObject,desigSize.y);
 				}else{
-					GetComponent<RectTransform>().sizeDelta = new Vector2(desigSize.x,GlobalManager.instance.CanvasScaler.referenceResolution.y);
+					GetComponent<RectTransform>().sizeDelta = new Vector2(desigSize.x,desigSize.x*aspect);
 				}
 			}
 	}

@@ -109,7 +109,10 @@ public class BottomBarView : ViewBase<BottomBarConnector>, IDisposable
     /// </summary>
     public void Unselect()
     {
-        connector.homeButton.Unselect();
+        if (currentButton != null)
+        {
+            currentButton.Unselect();
+        }
         currentButton = null;
         position.x = Screen.width * 2;
         connector.selectedGlow.localPosition = position;

@@ -28,7 +28,7 @@ public class EnlargementPowerplay : Powerplay<EnlargementPowerplay>
     public override void OnOpponentPowerplay()
     {
         enemyEnlargementVFX = VfxInstance;
-        // Neither effect instance is destroyed when the powerplay ends.
+        // Each effect instance is destroyed when its powerplay ends.
         enemyEnlargementVFX.transform.position = new Vector3(0f, 0f, -5f);
 
         GetPowerplayManager.StartCoroutine(EndOpponentPowerplayAfterDelay(GetModel.parameter));
@@ -38,6 +38,7 @@ public class EnlargementPowerplay : Powerplay<EnlargementPowerplay>
     public override void OnOpponentPowerplayEnd()
     {
         GetPowerplayManager.RemoveOpponentPowerplay(Id);
+        Object.Destroy(enemyEnlargementVFX);
     }
 
     public override void OnPowerplay()
@@ -59,6 +60,7 @@ public class EnlargementPowerplay : Powerplay<EnlargementPowerplay>
     public override void OnPowerplayEnd()
     {
         GetPowerplayManager.RemovePlayerPowerplay(Id);
+        Object.Destroy(enlargementVfx);
         // Resets to the base size rather than halving, so whatever changed the zone meanwhile is
         // discarded.
         Singleton<Minigame>.Get.SetReelZone(Singleton<Minigame>.Get.BaseReelZoneSize * 1f);

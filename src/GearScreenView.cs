@@ -13,6 +13,7 @@ public class GearScreenView : ViewBase<GearScreenConnector>, IMainScreenElement 
 	private int currentTab;
 	private GameObject spawnedGear1GameObject, spawnedGear3GameObject;
 	private bool loadingGear;
+	private bool refreshAfterLoad;
 	private bool isInitialized;
 
 	/// <summary>
@@ -118,11 +119,13 @@ public class GearScreenView : ViewBase<GearScreenConnector>, IMainScreenElement 
 	public void RefreshGearPreset() {
 		GearPreset currentPreset = Singleton<GearManager>.Get.CurrentPreset;
 
-		// Destroy the old preview objects before spawning new ones.
-		UnityEngine.Object.Destroy(spawnedGear1GameObject);
-		UnityEngine.Object.Destroy(spawnedGear3GameObject);
-		spawnedGear1GameObject = null;
-		spawnedGear3GameObject = null;
+		// Destroy the old preview objects before spawning new ones; a running load keeps its own.
+		if (!loadingGear) {
+			UnityEngine.Object.Destroy(spawnedGear1GameObject);
+			UnityEngine.Object.Destroy(spawnedGear3GameObject);
+			spawnedGear1GameObject = null;
+			spawnedGear3GameObject = null;
+		}
 
 		SpawnGear(currentPreset);
 
@@ -163,11 +166,12 @@ public class GearScreenView : ViewBase<GearScreenConnector>, IMainScreenElement 
 	}
 
 	/// <summary>
-	/// Skips while a load is running, so a refresh during an asset bundle load spawns no new
-	/// preview.
+	/// Skips while a load is running; a refresh during an asset bundle load runs again once the
+	/// load ends.
 	/// </summary>
 	private void SpawnGear(GearPreset currentPreset) {
 		if (loadingGear) {
+			refreshAfterLoad = true;
 			return;
 		}
 
@@ -253,9 +257,14 @@ public class GearScreenView : ViewBase<GearScreenConnector>, IMainScreenElement 
 				}
 
 				AssetBundles.AssetBundleManager.GetAsset<GameObject>(gear3Model.model, gear3Model.model, (gear3Prefab) => {
-					spawnedGear3GameObject = UnityEngine.Object.Instantiate(gear3Prefab, connector.gear1Parent.transform, false);
+					spawnedGear3GameObject = UnityEngine.Object.Instantiate(gear3Prefab, connector.gear3Parent.transform, false);
 					spawnedGear1GameObject.SetLayerRecursively(LayerMask.NameToLayer(connector.gearLayer));
+					spawnedGear3GameObject.SetLayerRecursively(LayerMask.NameToLayer(connector.gearLayer));
 					loadingGear = false;
+					if (refreshAfterLoad) {
+						refreshAfterLoad = false;
+						RefreshGearPreset();
+					}
 				});
 			});
 		});

@@ -45,9 +45,11 @@ public class LeaguesManager : Singleton<LeaguesManager> {
             playerToPosition[ranking[i].Player.Id] = ranking[i];
         
         // The player's id must be in the ranking here, or the indexer throws. A negative delta
-        // means the player moved up: position 3, last seen 5, gives -2.
+        // means the player moved up: position 3, last seen 5, gives -2; none last seen gives 0.
         if (msg.LastSeenPosition > 0)
             playerPositionDelta = playerToPosition[Player.Get.playerID].Postion - msg.LastSeenPosition;
+        else
+            playerPositionDelta = 0;
 
         // Never shown on the first update, nor when the message carries season-end info.
         showRankUp = !isFirstUpdate && playerPositionDelta < 0 && msg.SeasonEnd == null;

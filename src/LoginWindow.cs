@@ -107,7 +107,7 @@ public class LoginWindow : AWindow<LoginConnector>
             request.downloadHandler = new DownloadHandlerBuffer();
             request.uploadHandler = new UploadHandlerRaw(System.Text.Encoding.UTF8.GetBytes("{\"method\":\"get\",\"params\":{}}"));
 
-            // If the request fails, nothing more runs, and the init request is never sent.
+            // If the request fails, it is sent again a second later, so init waits for the model.
             yield return request.Send();
 
             if (!request.isError)
@@ -127,6 +127,11 @@ public class LoginWindow : AWindow<LoginConnector>
                 {
                     SendInitRequest();
                 }
+            }
+            else
+            {
+                yield return new WaitForSeconds(1f);
+                GlobalManager.instance.StartCoroutine(ModelRequest(msg));
             }
         }
     }

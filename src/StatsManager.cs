@@ -48,7 +48,7 @@ public class StatsManager : Singleton<StatsManager> {
     public void BeginFPS(string subject) {
         int ind = frameCounters.FindIndex(pr => pr.subject == subject);
         if (ind >= 0)
-            frameCounters[ind].startTime = Time.time;
+            frameCounters[ind] = new FrameCounter { subject = subject, startTime = Time.time };
         else
             frameCounters.Add(new FrameCounter { subject = subject, startTime = Time.time });
     }

@@ -17,7 +17,9 @@ public class WaterFloater : MonoBehaviour {
     void Update() {
         lTime += Time.deltaTime;
        // _Frq acts as a phase offset; one cycle takes 2π/_Speed seconds, about 6.3 at speed 1.
+       // Only the change of the offset is added, so the height bobs by _Amp around where it started.
+       float lastTest = test;
        test= _Amp * Mathf.Sin(_Frq + lTime * _Speed);
-        transform.position += new Vector3(0, test, 0);
+        transform.position += new Vector3(0, test - lastTest, 0);
     }
 }

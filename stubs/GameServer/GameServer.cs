@@ -37,6 +37,8 @@ public partial class GameServer : IDisposable
     public readonly List<IMessage> received = new List<IMessage>();
     public bool registered;
     public bool updateNeeded;
+    /// <summary>How many of the next model downloads fail with 503.</summary>
+    public int modelFailures;
     /// <summary>The match the next init response hands back for a rejoin; none when null.</summary>
     public MatchRejoin rejoin;
     /// <summary>Powerplay charges by powerplay id: two of each to start with.</summary>
@@ -141,6 +143,13 @@ public partial class GameServer : IDisposable
     {
         if (!context.Request.IsWebSocketRequest)
         {
+            if (modelFailures > 0)
+            {
+                modelFailures--;
+                context.Response.StatusCode = 503;
+                context.Response.Close();
+                return;
+            }
             byte[] body = Encoding.UTF8.GetBytes(ModelJson);
             context.Response.ContentType = "application/json";
             await context.Response.OutputStream.WriteAsync(body, 0, body.Length);

@@ -64,13 +64,18 @@ public class GearTests
 
             GlobalManager.instance.features.AssetBundles = true;
             Click(gear.selectPresetButtons[1]);
-            GameRun.StepUntil(() => gear.gear1Parent.transform.childCount == 2);
+            GameRun.Step();
+            GameRun.StepUntil(() => gear.gear3Parent.transform.childCount == 1);
             rod = gear.gear1Parent.transform.GetChild(0);
             Assert.Equal("Rod_Spinning(Clone)", rod.name);
             Assert.Equal(1, rod.FindChildRecursively("Reel_Start_Baitcasting").childCount);
-            Assert.Equal(0, gear.gear3Parent.transform.childCount);
+            Assert.Equal(1, gear.gear1Parent.transform.childCount);
+            Assert.Equal(LayerMask.NameToLayer("Gear"), gear.gear3Parent.transform.GetChild(0).gameObject.layer);
+            // A preset picked while a load runs is shown once that load ends.
             Click(gear.selectPresetButtons[0]);
-            GameRun.StepUntil(() => gear.gear1Parent.transform.childCount == 2 && gear.gear1Parent.transform.GetChild(0).name == "Rod_Baitcasting(Clone)");
+            Click(gear.selectPresetButtons[1]);
+            GameRun.Step();
+            GameRun.StepUntil(() => gear.gear3Parent.transform.childCount == 1 && gear.gear1Parent.transform.GetChild(0).name == "Rod_Spinning(Clone)");
         }
     }
 

@@ -45,6 +45,11 @@ public class MainScreenTests
             Assert.Equal("home bg U g", Click(bar.homeButton.button));
             Assert.Equal("room bg", Click(home.duelButton.InjectedInstance.GetComponent<Button>()));
             Assert.Equal(Screen.width * 2, bar.selectedGlow.localPosition.x);
+            // Unselect resets whichever button is current, the gear one here.
+            Click(bar.gearButton.button);
+            bar.gearButton.animator.ResetTrigger("Unselect");
+            BottomBarView.Get.Unselect();
+            Assert.True(bar.gearButton.animator.GetBool("Unselect"));
         }
     }
 

@@ -70,6 +70,7 @@ public class PowerplayTests
             GameRun.Step(10);
             Assert.False(Effect(mine ? id : -id) || counter.gameObject.activeSelf);
             Assert.Empty(active);
+            Assert.Null(Vfx("Enlargement"));
             Assert.Equal(!mine && id == 7 ? Vector3.zero : Vector3.one, Hud.pullButton.localPosition);
         }
     }

@@ -111,7 +111,7 @@ public class SceneScriptTests
         Step(0.5f);
         mash.transform.position = Vector3.zero;
         Step(0.25f);
-        Near(new[] { 0.5f, 0.3f, 0.625f, Mathf.Sin(1.5f) + Mathf.Sin(1.75f) }, ripples.rend.material.GetFloat("_SomeFloat"), m.GetFloat("_TimeD"), m.GetFloat("_EffectLerp"), floater.transform.position.y);
+        Near(new[] { 0.5f, 0.3f, 0.625f, Mathf.Sin(1.75f) }, ripples.rend.material.GetFloat("_SomeFloat"), m.GetFloat("_TimeD"), m.GetFloat("_EffectLerp"), floater.transform.position.y);
         RenderTexture tex = reflection.targetTexture, fishTex = fish.targetTexture;
         Assert.Equal((540, 960, 16, 1080, 40f), (tex.width, tex.height, tex.depth, fishTex.width, Object.FindObjectOfType<CopyCamera>().GetComponent<Camera>().fieldOfView));
         Assert.True(tex == Shader.GetGlobalTexture("_GlobalReflectionTex") && fishTex == fish2.targetTexture && fishTex.filterMode == FilterMode.Point && main.depthTextureMode == DepthTextureMode.Depth);
@@ -123,7 +123,7 @@ public class SceneScriptTests
     public void CanvasTextAndButtons()
     {
         Frames.Reset();
-        RectTransform canvas = Add<RectTransform>(), bg = Add<RectTransform>();
+        RectTransform canvas = Add<RectTransform>(), bg = Add<RectTransform>(), tall = Add<RectTransform>();
         canvas.sizeDelta = new Vector2(1080, 1920);
         (Add<Canvas>(canvas).worldCamera = Add<Camera>()).aspect = 0.5f;
         CanvasScaler scaler = Add<CanvasScaler>(canvas);
@@ -133,6 +133,10 @@ public class SceneScriptTests
         bg.sizeDelta = new Vector2(500, 500);
         Add<Image>(bg).sprite = new Sprite();
         Add<AutoScaleBackground>(bg);
+        tall.SetParent(canvas);
+        tall.sizeDelta = new Vector2(1080, 500);
+        Add<Image>(tall).sprite = Sprite.Create(null, new Rect(0, 0, 100, 200), Vector2.zero);
+        Add<AutoScaleBackground>(tall);
         Text text = Add<Text>();
         (text.text, text.fontSize, text.alignment) = ("ab\ncd", 40, TextAnchor.MiddleCenter);
         Add<LetterSpacing>(text).spacing = 10;
@@ -144,7 +148,7 @@ public class SceneScriptTests
         Toggle toggle = Add<Toggle>();
         Add<better_toggle>(toggle).place1 = place;
         Step(0.25f, 4);
-        Assert.True(scaler.referenceResolution == new Vector2(720, 1440) && bg.sizeDelta == new Vector2(1920, 1920) && tap.GetComponent<RectTransform>().sizeDelta == new Vector2(1080, 1920));
+        Assert.True(scaler.referenceResolution == new Vector2(720, 1440) && bg.sizeDelta == new Vector2(1920, 1920) && tall.sizeDelta == new Vector2(1080, 2160) && tap.GetComponent<RectTransform>().sizeDelta == new Vector2(1080, 1920));
         Vector3[] v = text.mesh.vertices;
         Assert.Equal((-22f, 2f, -22f, 2f, 0, "4"), (v[0].x, v[6].x, v[18].x, v[24].x, empty.mesh.vertices.Length, fps.GetComponent<Text>().text));
         foreach (float wait in new[] { 1.1f, 0.1f, 0.1f })

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -63,6 +64,8 @@ public class SdkTests
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.GetDirectoryName(logs));
         File.WriteAllText(logs + "/LogFile_2000-01-01-00_00_00_000.log", "older");
         HockeyAppWrapper hockey = new GameObject().AddComponent<HockeyAppWrapper>();
+        Directory.CreateDirectory(Path.GetDirectoryName(hockey.CurrentLogFilePath));
+        File.WriteAllText(hockey.CurrentLogFilePath, "session so far");
         Frames.Step(0.02f);
         Debug.LogError("boom");
         Debug.LogError("boom");
@@ -70,6 +73,7 @@ public class SdkTests
         Assert.StartsWith(HockeyAppWrapper.PrivateStoragePath, log);
         string[] lines = File.ReadAllLines(log);
         Assert.Contains("boom", lines);
+        Assert.Contains("session so far", lines);
         Assert.StartsWith("SdkTests.AnErrorLog", lines.SkipWhile(l => l != "boom").ElementAt(1).Trim());
     }
 
@@ -78,12 +82,14 @@ public class SdkTests
     {
         Frames.Reset();
         AppsFlyerAnalytics appsFlyer = new GameObject().AddComponent<AppsFlyerAnalytics>();
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         appsFlyer.LogPurchase("tx-1", "Gems", "gems_1", "pack", 1.99m, 3, "EUR");
         appsFlyer.LogInitPurchase("Gems", "gems_1", "pack", 1.99m, 3, "EUR");
-        string price = 1.99m.ToString();
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(new[] {
-            "af_purchase: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=" + price + ", af_revenue=" + price + ", af_currency=EUR, af_receipt_id=tx-1",
-            "af_initiated_checkout: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=" + price + ", af_currency=EUR" },
+            "af_purchase: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=1.99, af_revenue=5.97, af_currency=EUR, af_receipt_id=tx-1",
+            "af_initiated_checkout: af_content_id=Gems, af_content_type=pack, af_quantity=3, af_price=1.99, af_currency=EUR" },
             AppsFlyer.trackedEvents.TakeLast(2).Select(e => e.Key + ": " + string.Join(", ", e.Value.Select(v => v.Key + "=" + v.Value))));
     }
 }

@@ -9,7 +9,8 @@ public class StartTests
     [Fact]
     public void StartLogsInDownloadsTheModelInitialisesAndOpensTheMainScreen()
     {
-        using (var run = new GameRun())
+        // The first model download fails and is tried again.
+        using (var run = new GameRun(setup: s => s.modelFailures = 1))
         {
             Assert.Equal(1001, Singleton<Player>.Get.playerID);
             Assert.Equal("auth-1001", PlayerPrefs.GetString(Constants.AUTH_ID));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace Assets.Code.Analytics
@@ -25,8 +26,8 @@ namespace Assets.Code.Analytics
         }
 
         /// <summary>
-        /// price is sent as both af_price and af_revenue, so 1.99 with quantity 3 reports revenue
-        /// 1.99; decimal.ToString uses the current culture.
+        /// price is the unit price, sent as af_price; af_revenue is price times quantity, so 1.99
+        /// with quantity 3 reports revenue 5.97. Amounts are written with a point, whatever the culture.
         /// </summary>
         public void LogPurchase(string transactionId, string name, string SKU, string category, decimal price, long quantity, string currencyCode)
         {
@@ -34,8 +35,8 @@ namespace Assets.Code.Analytics
             myRichEvent.Add("af_content_id", name);
             myRichEvent.Add("af_content_type", category);
             myRichEvent.Add("af_quantity", quantity.ToString());
-            myRichEvent.Add("af_price", price.ToString());
-            myRichEvent.Add("af_revenue", price.ToString());
+            myRichEvent.Add("af_price", price.ToString(CultureInfo.InvariantCulture));
+            myRichEvent.Add("af_revenue", (price * quantity).ToString(CultureInfo.InvariantCulture));
             myRichEvent.Add("af_currency", currencyCode);
             myRichEvent.Add("af_receipt_id", transactionId);
             AppsFlyer.trackRichEvent("af_purchase", myRichEvent);
@@ -50,7 +51,7 @@ namespace Assets.Code.Analytics
             myRichEvent.Add("af_content_id", name);
             myRichEvent.Add("af_content_type", category);
             myRichEvent.Add("af_quantity", quantity.ToString());
-            myRichEvent.Add("af_price", price.ToString());
+            myRichEvent.Add("af_price", price.ToString(CultureInfo.InvariantCulture));
             myRichEvent.Add("af_currency", currencyCode);
             AppsFlyer.trackRichEvent("af_initiated_checkout", myRichEvent);
         }

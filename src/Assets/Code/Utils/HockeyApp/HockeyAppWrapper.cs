@@ -16,14 +16,15 @@ namespace Assets.Code.Utils.HockeyApp {
 
         private string lastLogString = null;
         private DateTime lastLogDate;
+        private readonly DateTime sessionStart = DateTime.Now;
 
         /// <summary>
-        /// Every read builds a new name from the current time down to milliseconds.
+        /// One name for the whole session, from the time it started down to milliseconds.
         /// </summary>
         public string CurrentLogFilePath {
             get {
                 return PrivateStoragePath + "/session_logs/LogFile_" +
-                    DateTime.Now.ToString("yyyy-MM-dd-HH_mm_ss_fff") + ".log";
+                    sessionStart.ToString("yyyy-MM-dd-HH_mm_ss_fff") + ".log";
             }
         }
 
