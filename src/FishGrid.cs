@@ -134,7 +134,7 @@ public class FishGrid: MonoBehaviour
 
         turning = (value.magnitude > enemyValue ? Mathf.Min(1.0f, (value.magnitude - enemyValue) / enemyValue) : 0);
 
-        Vector3 val2 = grid.GetFoodValue(transform.position);
+        Vector3 food = grid.GetFoodValue(transform.position);
         
         // hunting
         if (value.magnitude > enemyValue)
@@ -161,16 +161,16 @@ public class FishGrid: MonoBehaviour
                 direction.Normalize();
             }
         }
-        else if (val2.z != 0)
+        else if (food.z != 0)
         {
-            // val2.z carries a food id, and switching to new food restarts the timer.
-            if (val2.z != foodId)
+            // food.z carries a food id, and switching to new food restarts the timer.
+            if (food.z != foodId)
             {
                 foodTime = 0;
-                foodId = (int)val2.z;
+                foodId = (int)food.z;
             }
-            Vector2 value1 = new Vector2(val2.x, val2.y);
-            speed = Mathf.Min(1, value1.magnitude) * maxSpeed;
+            Vector2 foodPull = new Vector2(food.x, food.y);
+            speed = Mathf.Min(1, foodPull.magnitude) * maxSpeed;
 
             // After one second on the same food, foodTime reaches 1 and the fish stops moving.
             foodTime += Time.deltaTime;
@@ -217,11 +217,11 @@ public class FishGrid: MonoBehaviour
                 {
                     var r = transform.position - item.transform.position;
                     r.y = 0;
-                    var val = Mathf.Min(smellRadius, r.magnitude);
+                    var distance = Mathf.Min(smellRadius, r.magnitude);
                     r.Normalize();
                     // The push is 1 at zero distance and 0 at smellRadius or beyond. For example,
                     // radius 0.25 at distance 0.1 gives 0.6.
-                    separation += r * (1- (val / smellRadius));
+                    separation += r * (1- (distance / smellRadius));
                 }
             }
             
@@ -282,8 +282,8 @@ public class FishGrid: MonoBehaviour
         var fields = GetType().GetFields();
         foreach (var field in fields)
         {
-            var value = fishBehaviour.GetType().GetField(field.Name);
-            if (value != null)
+            var modelField = fishBehaviour.GetType().GetField(field.Name);
+            if (modelField != null)
             {
                 var newValue = fishBehaviour.GetType().GetField(field.Name).GetValue(fishBehaviour);
                 // List to AnimationCurve Method
