@@ -48,7 +48,7 @@ public class BezierGenerator : MonoBehaviour {
                 current.handle2 = dir.normalized * 0.5f;
             }
 
-            GameObject fish = (GameObject)Instantiate(fishPrefab);
+            GameObject fish = Instantiate(fishPrefab);
             fish.GetComponent<FollowBezier>().curve = curve;
             // Each fish gets its own speed in [0.04, 0.10).
             fish.GetComponent<FollowBezier>().speed = 0.04f + Random.value * 0.06f;

@@ -12,7 +12,7 @@ public class FishSpawner: MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             GameObject can = fishPrefabs[Random.Range(0, fishPrefabs.Length)];
-            GameObject prefab = (GameObject)Instantiate(can);
+            GameObject prefab = Instantiate(can);
             // Spawns at a random point inside the grid rectangle, at the grid's height.
             prefab.transform.position = grid.transform.position + new Vector3(Random.value * grid.width, 0, Random.value * grid.height);
             FishGrid fish = prefab.GetComponent<FishGrid>();
