@@ -11,11 +11,11 @@ public class FishSpawner: MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            GameObject can = fishPrefabs[Random.Range(0, fishPrefabs.Length)];
-            GameObject prefab = Instantiate(can);
+            GameObject fishPrefab = fishPrefabs[Random.Range(0, fishPrefabs.Length)];
+            GameObject fishObject = Instantiate(fishPrefab);
             // Spawns at a random point inside the grid rectangle, at the grid's height.
-            prefab.transform.position = grid.transform.position + new Vector3(Random.value * grid.width, 0, Random.value * grid.height);
-            FishGrid fish = prefab.GetComponent<FishGrid>();
+            fishObject.transform.position = grid.transform.position + new Vector3(Random.value * grid.width, 0, Random.value * grid.height);
+            FishGrid fish = fishObject.GetComponent<FishGrid>();
             // Sensitivity falls within 0.5 to 0.99.
             fish.sensitivity = Random.value * 0.49f + 0.5f;
             float randomOffset = Random.value;
