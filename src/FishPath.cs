@@ -21,12 +21,12 @@ public class FishPath : MonoBehaviour
         }
         else
         {
-            var untilLarged = transform.position - path[path.Count-1];
-            var betweenSmall = path[path.Count - 1] - path[path.Count - 2];
+            var newSegment = transform.position - path[path.Count-1];
+            var lastSegment = path[path.Count - 1] - path[path.Count - 2];
             // The 2D cross product on x and z is zero when the new point is collinear with the
             // last segment. In that case the endpoint is replaced, so straight runs keep only
             // their ends.
-            if (Mathf.Abs(untilLarged.x * betweenSmall.z - untilLarged.z * betweenSmall.x) > 0)
+            if (Mathf.Abs(newSegment.x * lastSegment.z - newSegment.z * lastSegment.x) > 0)
             {
                 path.Add(transform.position);
             }
