@@ -13,13 +13,13 @@ public class AutoScaleBackground : MonoBehaviour {
 				Rect rect = sprite.textureRect;
 				float aspect = rect.height/rect.width;
 			
-				Rect rect1 = GetComponent<RectTransform>().rect;
-				float widthToApply = rect1.width*aspect;
+				Rect ownRect = GetComponent<RectTransform>().rect;
+				float widthBasedHeight = ownRect.width*aspect;
 			
 				Vector2 desigSize = transform.root.GetComponent<RectTransform>().sizeDelta;
 				// If the width-based height would fall short of the canvas height, the width is
 				// scaled up from the full height instead.
-				if(widthToApply < desigSize.y)
+				if(widthBasedHeight < desigSize.y)
 				{
 					float widtOfObject = desigSize.y/aspect;
 					GetComponent<RectTransform>().sizeDelta = new Vector2(widtOfObject,desigSize.y);
