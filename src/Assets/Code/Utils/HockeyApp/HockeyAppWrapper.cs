@@ -70,8 +70,7 @@ namespace Assets.Code.Utils.HockeyApp {
                 logFiles.Sort();
                 var logFileName = logFiles.Last();
                 using (StreamWriter sw = new StreamWriter(logFileName, true)) {
-                    string currentLog = CurrentLog;
-                        sw.Write(currentLog);
+                        sw.Write(CurrentLog);
                 }
                 yield return StartCoroutine(SendLogs(new List<string> {logFileName}));
             }
