@@ -179,14 +179,14 @@ public class RankingWindow : ViewBase<RankingWindowConnector>, IMainScreenElemen
         }
         leaguesPlayerPosition = 0;
         league = Singleton<Model>.Get.leagues[msg.LeagueId];
-        List<LeagueUpdate.Types.LeaguePosition> tmpLeagueRanking = msg.Ranking.OrderBy(var => var.Postion).ToList();
+        List<LeagueUpdate.Types.LeaguePosition> sortedPositions = msg.Ranking.OrderBy(p => p.Postion).ToList();
         leagueRanking = new List<PlayerRank>();
-        for (int i = 0; i < tmpLeagueRanking.Count; i++)
+        for (int i = 0; i < sortedPositions.Count; i++)
         {
             PlayerRank player = new PlayerRank();
-            player.Player = tmpLeagueRanking[i].Player;
+            player.Player = sortedPositions[i].Player;
             // League score is shown through the Rank field.
-            player.Rank = tmpLeagueRanking[i].Score;
+            player.Rank = sortedPositions[i].Score;
             leagueRanking.Add(player);
             if (player.Player.Id == Singleton<Player>.Get.playerID)
             {
@@ -197,11 +197,11 @@ public class RankingWindow : ViewBase<RankingWindowConnector>, IMainScreenElemen
         promotionZoneIndex = -1;
         // Walks from the bottom so inserts at i do not shift the rows still to be compared above
         // it.
-        for (int i = tmpLeagueRanking.Count - 1; i > 0; i--)
+        for (int i = sortedPositions.Count - 1; i > 0; i--)
         {
-            if (tmpLeagueRanking[i].NextLeagueDelta != tmpLeagueRanking[i - 1].NextLeagueDelta)
+            if (sortedPositions[i].NextLeagueDelta != sortedPositions[i - 1].NextLeagueDelta)
             {
-                if (tmpLeagueRanking[i].NextLeagueDelta == -1)
+                if (sortedPositions[i].NextLeagueDelta == -1)
                 {
                     // Separator above the first row of the -1 zone.
                     leagueRanking.Insert(i, null);
@@ -214,7 +214,7 @@ public class RankingWindow : ViewBase<RankingWindowConnector>, IMainScreenElemen
                 }
                 // Separator below the last row of the +1 zone; its index is kept as
                 // promotionZoneIndex.
-                if (tmpLeagueRanking[i - 1].NextLeagueDelta == 1)
+                if (sortedPositions[i - 1].NextLeagueDelta == 1)
                 {
                     promotionZoneIndex = i;
                     leagueRanking.Insert(promotionZoneIndex, null);
