@@ -140,7 +140,7 @@ public class LoginWindow : AWindow<LoginConnector>
     {
         InitRequest request = new InitRequest
         {
-            Version = 4
+            Version = GameLoop.VERSION_NUMBER
         };
 
         Singleton<ConnectionHandler>.Get.SendRequest<InitResponse>(request, OnInitResponse);
