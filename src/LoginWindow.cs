@@ -29,7 +29,7 @@ public class LoginWindow : AWindow<LoginConnector>
         string id = PlayerPrefs.GetString(Constants.AUTH_ID);
         string name = PlayerPrefs.GetString("PlayerName");
 
-        LoginRequest request = new LoginRequest
+        return new LoginRequest
         {
             Id = id,
             Name = name,
@@ -39,8 +39,6 @@ public class LoginWindow : AWindow<LoginConnector>
             Os = SystemInfo.operatingSystem,
             OsType = GetOperatingSystemType()
         };
-
-        return request;
     }
 
     /// <summary>
@@ -53,7 +51,7 @@ public class LoginWindow : AWindow<LoginConnector>
 
     public static LoginRequest.Types.Device GetDeviceInfo()
     {
-        LoginRequest.Types.Device device = new LoginRequest.Types.Device
+        return new LoginRequest.Types.Device
         {
             DeviceModel = SystemInfo.deviceModel,
             GraphicsMemorySize = SystemInfo.graphicsMemorySize,
@@ -65,8 +63,6 @@ public class LoginWindow : AWindow<LoginConnector>
             ScreenHeight = Screen.height,
             DeviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier
         };
-
-        return device;
     }
 
     /// <summary>
