@@ -28,14 +28,14 @@ public class PlayAnimationSample : MonoBehaviour {
     public void PlayForward() {
         // Clamps time into 0..clip length before changing direction: 2.5 on a 2-second clip
         // becomes 2.
-        clipPlayable.time = (double)Mathf.Min(clip.length, Mathf.Max(0, (float)clipPlayable.time));
+        clipPlayable.time = Mathf.Min(clip.length, Mathf.Max(0, (float)clipPlayable.time));
         clipPlayable.speed = 1;
 
         playableOutput.sourcePlayable = clipPlayable;
     }
 
     public void PlayBackward() {
-        clipPlayable.time = (double)Mathf.Min(clip.length, Mathf.Max(0, (float)clipPlayable.time));
+        clipPlayable.time = Mathf.Min(clip.length, Mathf.Max(0, (float)clipPlayable.time));
         // Negative speed plays the clip in reverse from the clamped time.
         clipPlayable.speed = -1;
 
