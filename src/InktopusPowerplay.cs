@@ -32,7 +32,6 @@ public class InktopusPowerplay : Powerplay<InktopusPowerplay>
 
     public IEnumerator EndPowerplayAfterDelay(float time)
     {
-        AnimationClip[] clips = GlobalManager.instance.GameHUD.connector.reelingBarEnemy.powerplayAnimator.runtimeAnimatorController.animationClips;
         // Clip lookup throws if this name is missing from the enemy bar's animator.
         float hideAnimationTime = GlobalManager.instance.GameHUD.connector.reelingBarEnemy.powerplayAnimator.runtimeAnimatorController.animationClips.First(x => x.name == "InktopusEnemyHide").length;
 
@@ -51,7 +50,6 @@ public class InktopusPowerplay : Powerplay<InktopusPowerplay>
 
     public IEnumerator EndOpponentPowerplayAfterDelay(float time)
     {
-        AnimationClip[] clips = GlobalManager.instance.GameHUD.connector.reelingBarMe.powerplayAnimator.runtimeAnimatorController.animationClips;
         float hideAnimationTime = GlobalManager.instance.GameHUD.connector.reelingBarMe.powerplayAnimator.runtimeAnimatorController.animationClips.First(x => x.name == "InktopusHide").length;
 
         GlobalManager.instance.GameHUD.connector.reelingBarMe.powerplayAnimator.SetBool("InktopusVisible", true);
