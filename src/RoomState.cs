@@ -126,14 +126,14 @@ public class RoomState : Singleton<RoomState>
             yield return null;
         }
 
-        var op2 = Singleton<Minigame>.Get.LoadFishery(roomModel);
-        while (!op2.IsDone())
+        var fisheryOp = Singleton<Minigame>.Get.LoadFishery(roomModel);
+        while (!fisheryOp.IsDone())
         {
             yield return null;
         }
 
 
-        Singleton<Minigame>.Get.OnFisheryLoaded(op2.GetAsset<GameObject>(), OnSceneLoaded);
+        Singleton<Minigame>.Get.OnFisheryLoaded(fisheryOp.GetAsset<GameObject>(), OnSceneLoaded);
 
         GlobalManager.instance.soundManager.PlayFisheryMusic(roomModel);
     }
