@@ -64,10 +64,10 @@ public class RoomView : ViewBase<RoomViewConnector>
         connector.prizeText.text = L.Loc("room_prize") + " " + roomModel.entryFee * 2;
 
         connector.entryFeeText.text = string.Format("{0} {1}", L.Loc("room_fee"), roomModel.entryFee);
-        int tmpTrophies = roomModel.requiredTrophies - (int) Singleton<Player>.Get.trophies;
+        int missingTrophies = roomModel.requiredTrophies - (int) Singleton<Player>.Get.trophies;
         if (Singleton<UnlocksManager>.Get.IsLocked(roomID))
         {
-            var sentence = L.Loc("room_trophies_req", "trophies_req", tmpTrophies.ToString());
+            var sentence = L.Loc("room_trophies_req", "trophies_req", missingTrophies.ToString());
             // The localized unlock text is split at '^' into two labels; other shapes leave the
             // labels unchanged.
             string[] texts = sentence.Split('^');
