@@ -95,8 +95,7 @@ public class RoomView : ViewBase<RoomViewConnector>
             if (wind != 0)
             {
                 connector.unlockedBottom.SetActive(true);
-                string text = L.Loc("room_wind_power", "power", wind.ToString());
-                connector.windPower.text = text;
+                connector.windPower.text = L.Loc("room_wind_power", "power", wind.ToString());
             }
             else
             {
