@@ -27,7 +27,7 @@ public class ServerOption : MonoBehaviour
             {
                 Application.targetFrameRate = 30;
             }
-            Singleton<StatsManager>.Get.Begin("game_load_time");
+            Singleton<StatsManager>.Get.Begin(StatsManager.GAME_LOAD_TIME);
             GameLoop.Get.ConnectToServer(config);
             if(onConnecting != null)
             {
