@@ -14,11 +14,11 @@ public class MsgConvertable<T> where T : class, new()
 		Type type = msg.GetType();
 		foreach(FieldInfo field in myFields)
 		{
-			PropertyInfo fi = type.GetProperty(field.Name);
-			if (fi == null)
+			PropertyInfo property = type.GetProperty(field.Name);
+			if (property == null)
 				continue;
 
-			var value = fi.GetValue(msg, null);
+			var value = property.GetValue(msg, null);
 			field.SetValue(this, value);
 		}
 	}
@@ -30,12 +30,12 @@ public class MsgConvertable<T> where T : class, new()
 		Type type = msg.GetType();
 		foreach(FieldInfo field in myFields)
 		{
-			PropertyInfo fi = type.GetProperty(field.Name);
-			if (fi == null)
+			PropertyInfo property = type.GetProperty(field.Name);
+			if (property == null)
 				continue;
 			
 			// The types must match exactly, or SetValue throws.
-			fi.SetValue(msg, field.GetValue(this), null);
+			property.SetValue(msg, field.GetValue(this), null);
 		}
 		
 		return msg;
