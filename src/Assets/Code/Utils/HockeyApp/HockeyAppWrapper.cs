@@ -70,7 +70,7 @@ namespace Assets.Code.Utils.HockeyApp {
                 logFiles.Sort();
                 var logFileName = logFiles.Last();
                 using (StreamWriter sw = new StreamWriter(logFileName, true)) {
-                        sw.Write(CurrentLog);
+                    sw.Write(CurrentLog);
                 }
                 yield return StartCoroutine(SendLogs(new List<string> {logFileName}));
             }
