@@ -94,7 +94,7 @@ public class MainScreenWindow : AWindow<MainScreenConnector>, IDisposable {
 		new BottomBarView();
 		// Load time and social setup happen only for the first instance.
 		if (!isNotTheFirst) {
-			Singleton<StatsManager>.Get.End("game_load_time");
+			Singleton<StatsManager>.Get.End(StatsManager.GAME_LOAD_TIME);
 			Singleton<SocialManager>.Get.Init(response => {
 				Singleton<WindowManager>.Get.Push<AccountConflictPopup>().Start(response.PlayerName, () => {
 					// Accepting the conflict stores the other account's auth id, then disconnects,
