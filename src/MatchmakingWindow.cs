@@ -28,7 +28,7 @@ public class MatchmakingWindow : AWindow<MatchmakingConnector>
         connector.backButton.onClick.AddListener(OnBackButton);
 
         Singleton<ConnectionHandler>.Get.RegisterResponseCallback<RoomInfoResponse>(OnRoomInfo, this);
-        Singleton<RoomState>.Get.choosedRoomIndex = roomId;
+        Singleton<RoomState>.Get.chosenRoomId = roomId;
         Singleton<RoomState>.Get.JoinRoom(roomId);
     }
 

@@ -18,7 +18,7 @@ public class RoomState : Singleton<RoomState>
     /// <summary>
     /// Defaults to 1; Init overwrites it with the rejoined room id.
     /// </summary>
-    public int choosedRoomIndex = 1;
+    public int chosenRoomId = 1;
     public long? CurrentRoomId;
 
     private IMessage enqueuedRequest;
@@ -87,10 +87,10 @@ public class RoomState : Singleton<RoomState>
         Singleton<GearManager>.Get.SetOpponentGearPreset(msg.OpponentInfo.Reel, msg.OpponentInfo.Rod,
             msg.OpponentInfo.Rod);
 
-        // The rooms lookup uses msg.RoomId; a missing id throws before choosedRoomIndex is
+        // The rooms lookup uses msg.RoomId; a missing id throws before chosenRoomId is
         // updated.
         var roomModel = Singleton<Model>.Get.rooms[msg.RoomId];
-        choosedRoomIndex = msg.RoomId;
+        chosenRoomId = msg.RoomId;
 
         GlobalManager.instance.StartCoroutine(LoadSceneCo(roomModel, () =>
         {
