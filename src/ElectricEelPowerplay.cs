@@ -70,7 +70,6 @@ public class ElectricEelPowerplay : Powerplay<ElectricEelPowerplay>
 
     IEnumerator EndOpponentPowerplayAfterDelay(float time)
     {
-        AnimationClip[] clips = GlobalManager.instance.GameHUD.connector.reelingBarMe.powerplayAnimator.runtimeAnimatorController.animationClips;
         // First throws if no clip has this name, so the animator must contain it.
         float hideAnimationTime = GlobalManager.instance.GameHUD.connector.reelingBarMe.powerplayAnimator.runtimeAnimatorController.animationClips.First(x => x.name == "ElectricEelHide").length;
 
@@ -90,7 +89,6 @@ public class ElectricEelPowerplay : Powerplay<ElectricEelPowerplay>
 
     IEnumerator EndPowerplayAfterDelay(float time)
     {
-        AnimationClip[] clips = GlobalManager.instance.GameHUD.connector.reelingBarEnemy.powerplayAnimator.runtimeAnimatorController.animationClips;
         // Uses the enemy's reeling bar, because the player's own eel shows on the opponent's side.
         float hideAnimationTime = GlobalManager.instance.GameHUD.connector.reelingBarEnemy.powerplayAnimator.runtimeAnimatorController.animationClips.First(x => x.name == "ElectricEelEnemyHide").length;
 
